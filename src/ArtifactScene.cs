@@ -119,7 +119,7 @@ public class ArtifactScene : MonoBehaviour {
 			}else{
 				// Name keys follow artifact_none in the same order as the ARTIFACT enum, so the
 				// enum value serves as an offset from that key.
-				tempText.text = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.artifact_none+(int)player.artifacts[i]));
+				tempText.text = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.artifact_apostlesSword+(int)player.artifacts[i]));
 			}
 		}
 	}
@@ -138,7 +138,7 @@ public class ArtifactScene : MonoBehaviour {
 
 		if(isPressed_back){
 			// Back is ignored while another UI has focus.
-			if(GM.getFocusedUI() == GameManager.UI.none){
+			if(GM.getFocusedUI() == GameManager.UI_FOCUS.scenes){
 				onBack();
 			}
 		}
@@ -151,7 +151,7 @@ public class ArtifactScene : MonoBehaviour {
 			Str.add(LanguageManager.instance.getText(LanguageManager.TEXTKEY.artifactScene_getArtifact));
 		}else{
 			// Description keys are found the same way, as an offset from artifact_portionStone.
-			Str.add(LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.artifact_portionStone+(int)player.artifacts[cursorId])));
+			Str.add(LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.artifact_detail_apostlesSword+(int)player.artifacts[cursorId])));
 			Str.add(LanguageManager.instance.getText(LanguageManager.TEXTKEY.artifactScene_level));
 
 			int _temp = player.artifactLevels[cursorId];

@@ -79,7 +79,7 @@ public class EpilogueScene : MonoBehaviour {
 		yield return new WaitForSeconds(typeDelays[_d][4]);
 
 		// Each hero's letter key is an offset from epilogue_first by playerId.
-		letterString = LanguageManager.instance.getText(LanguageManager.TEXTKEY.epilogue_first+Player.instance.playerId);
+		letterString = LanguageManager.instance.getText(LanguageManager.TEXTKEY.epilogue_script_newbie+Player.instance.playerId);
 		for(int i=0;i<letterString.Length;i++){
 			var _l = letterString[i].ToString();
 			// An @ in the text stands for a line break; the switch below tests the original
@@ -129,7 +129,7 @@ public class EpilogueScene : MonoBehaviour {
 
 		yield return new WaitForSeconds(typeDelays[_d][4] * (isHold_start ? 0.2f : 1));
 		
-		letterString = LanguageManager.instance.getText(LanguageManager.TEXTKEY.epilogue_first+Player.instance.playerId);
+		letterString = LanguageManager.instance.getText(LanguageManager.TEXTKEY.epilogue_script_newbie+Player.instance.playerId);
 		letters[_id].text = letterString;
 
 		yield return new WaitForSeconds(typeDelays[_d][5] * (isHold_start ? 0.2f : 1));

@@ -29,7 +29,7 @@ public class FloatingTextManager : MonoBehaviour {
 	
 	}
 
-  public void showFloatingText(string _text, float _x, float _y, int _color, bool _isCritical)
+  public void showFloatingText(string _text, float _x, float _y, int _color = 0, bool _isCritical = false)
   {
     // When all texts are busy, the oldest one is reused and restarted. With 4 texts, the calls go
     // to 0, 1, 2, 3, 0 and so on.

@@ -300,7 +300,7 @@ public class GameManager : MonoBehaviour
 
     // ======================== scene setting functions
 
-    public void setState(STATE _state, float _delay){
+    public void setState(STATE _state, float _delay = 0f){
         goIM.SetActive(false);
         switch(_state){
             case STATE.intro : state = STATE.wait; StartCoroutine(beginIntroScene(_delay)); break;
@@ -1116,7 +1116,7 @@ public class GameManager : MonoBehaviour
     /// Only one of the _for parameters is expected to be positive. Both the message and payDia
     /// check them in the order gold, heart, slot, hero.
     /// </summary>
-    public void showDiaPayPopup(int _dia, float _forGold, float _refPrice, int _forHeart, int _forSlot, int _forHero){
+    public void showDiaPayPopup(int _dia, float _forGold, float _refPrice, int _forHeart, int _forSlot = 0, int _forHero = 0){
         payDia_dia = _dia;
         payDia_gold = _forGold;
         payDia_price = _refPrice;

@@ -136,7 +136,7 @@ public class HeroScene : MonoBehaviour
 
 		// Back closes the topmost popup first and only leaves the screen when no popup has focus.
 		if (isPressed_back){
-			if(GM.getFocusedUI() == GameManager.UI_FOCUS.nothing)
+			if(GM.getFocusedUI() == GameManager.UI_FOCUS.scenes)
 				onBack();
 			else if(GM.getFocusedUI() == GameManager.UI_FOCUS.popupShop)
 				GM.hideShopPopup(); 
@@ -297,15 +297,15 @@ public class HeroScene : MonoBehaviour
 	{
 		Str.clear();
 		// Hero names are consecutive text keys starting at hero_name_00, offset by hero id.
-		Str.add(LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.hero_name_00 + cursorId)));
+		Str.add(LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.className_newbie + cursorId)));
 		Str.add("\n" + LanguageManager.instance.getText(LanguageManager.TEXTKEY.hero_detail_skill));
 		// Skill names start one key after skill_none, so the skill enum value is added to
 		// skill_none+1.
-		Str.add(LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.skill_none+1 + (int)player.skill_1)));
+		Str.add(LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.skillName_heal + (int)player.skill_1)));
 		if(player.skill_2 == Player.SKILL.none)
 			{}
 		else
-			Str.add(" / " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.skill_none+1 + (int)player.skill_2)));
+			Str.add(" / " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.skillName_heal + (int)player.skill_2)));
 
 		if(player.isUnlockeds[cursorId])
 		{
@@ -329,12 +329,12 @@ public class HeroScene : MonoBehaviour
 			// one is listed. The stage shown comes from the first parent's unlock stage.
 			if(player.parents[cursorId][1] == Player.JOB.none){
 				Str.add(LanguageManager.instance.getText(LanguageManager.TEXTKEY.hero_detail_locked_0) + player.unlockStages[(int)player.parents[cursorId][0]] + LanguageManager.instance.getText(LanguageManager.TEXTKEY.hero_detail_locked_1));
-				Str.add("\n     " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)(((int)LanguageManager.TEXTKEY.hero_name_00)+(int)player.parents[cursorId][0])));
+				Str.add("\n     " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)(((int)LanguageManager.TEXTKEY.className_newbie)+(int)player.parents[cursorId][0])));
 			}
 			else{
 				Str.add(LanguageManager.instance.getText(LanguageManager.TEXTKEY.hero_detail_locked_0) + player.unlockStages[(int)player.parents[cursorId][0]] + LanguageManager.instance.getText(LanguageManager.TEXTKEY.hero_detail_locked_1));
-				Str.add("\n     " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)(((int)LanguageManager.TEXTKEY.hero_name_00)+(int)player.parents[cursorId][0])));
-				Str.add("\n     " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)(((int)LanguageManager.TEXTKEY.hero_name_00)+(int)player.parents[cursorId][1])));
+				Str.add("\n     " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)(((int)LanguageManager.TEXTKEY.className_newbie)+(int)player.parents[cursorId][0])));
+				Str.add("\n     " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)(((int)LanguageManager.TEXTKEY.className_newbie)+(int)player.parents[cursorId][1])));
 			}
 			Str.add(LanguageManager.instance.getText(LanguageManager.TEXTKEY.hero_detail_locked_2));
 		}
@@ -380,10 +380,10 @@ public class HeroScene : MonoBehaviour
 					player.saveStats[i].gold == 0 && 
 					player.isUnlockeds[i])
 			{
-				tempText.text = "! " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.hero_name_00+i));
+				tempText.text = "! " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.className_newbie+i));
 			}
 			else
-				tempText.text = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.hero_name_00+i));
+				tempText.text = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.className_newbie+i));
 		}		
 	}
 

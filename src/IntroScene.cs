@@ -79,7 +79,7 @@ public class IntroScene : MonoBehaviour
 
 		yield return new WaitForSeconds(typeDelays[_d][4] * (isHold_start? 0.2f:1));
 
-		letterString = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.intro_00+page));
+		letterString = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.intro_script_0+page));
 
 		for (int i = 0; i < letterString.Length; i++){ 
 			string _l = letterString[i].ToString();
@@ -144,7 +144,7 @@ public class IntroScene : MonoBehaviour
 
 		yield return new WaitForSeconds(typeDelays[_d][4] * (isHold_start? 0.2f:1));
 
-		letterString = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.intro_00+page));
+		letterString = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.intro_script_0+page));
 		letters[_id].text = letterString;
 
 		yield return new WaitForSeconds(typeDelays[_d][5] * (isHold_start? 0.2f:1));

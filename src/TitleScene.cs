@@ -81,7 +81,7 @@ public class TitleScene : MonoBehaviour
 		// Escape closes whichever popup holds focus. With nothing focused it resumes if paused,
 		// otherwise it quits. Any other focus, such as the cover, ignores Escape.
 		if ( isPressed_quit )
-		{	if ( GM.getFocusedUI() == GameManager.UI_FOCUS.none )
+		{	if ( GM.getFocusedUI() == GameManager.UI_FOCUS.scenes )
 			{	if ( GameManager.instance.isPaused )
 				{	GameManager.instance.onPause();
 				}

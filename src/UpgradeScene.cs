@@ -152,7 +152,7 @@ public class UpgradeScene : MonoBehaviour
 		// Escape closes the focused popup first and leaves the screen only when nothing is
 		// focused. The auto-post popup is answered with 0.
 		if ( isPressed_back )
-		{	if ( GM.getFocusedUI() == GameManager.UI_FOCUS.none )
+		{	if ( GM.getFocusedUI() == GameManager.UI_FOCUS.scenes )
 			{	onBack();
 			}
 			else if ( GM.getFocusedUI() == GameManager.UI_FOCUS.popupAdAsk )
