@@ -9,22 +9,15 @@ using System.IO;
 
 public static class NPBinding
 {
-    public static class NetworkConnectivity
-    {
-        public static bool IsConnected { get { return true; } }
-    }
+    public static class NetworkConnectivity { public static bool IsConnected { get { return true; } } }
 
-    public static class Twitter
-    {
-        public static bool Initialise() { return true; }
-    }
+    public static class Twitter { public static bool Initialise() { return true; } }
 
     public static class GameServices
     {
         public static bool IsSignedIn { get; private set; }
-        /// <summary>Unlocked achievement ids, in the order they were reported.</summary>
+        // unlocked achievement ids in report order; best score per leaderboard id
         public static readonly List<string> Achievements = new List<string>();
-        /// <summary>Best score per leaderboard id.</summary>
         public static readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
 
         public static void SignIn(Action<bool> _onDone)
@@ -65,10 +58,10 @@ public static class NPBinding
         static readonly string[] prices = { "$0.99", "$4.99", "$9.99", "$19.99", "$49.99", "$99.99" };
         static bool isPaid;
 
-        /// <summary>Only tests call this: makes every later purchase answer paid (true) or unpaid.</summary>
+        // only tests call this: later purchases answer paid (true) or unpaid
         public static void setPaidForTests(bool _paid) { isPaid = _paid; }
 
-        /// <summary>Answers (id, localized price) for each requested id, in order.</summary>
+        // answers (id, price) for each requested id, in order
         public static void RequestProducts(string[] _ids, Action<List<KeyValuePair<string, string>>> _onDone)
         {
             var _list = new List<KeyValuePair<string, string>>();
@@ -76,7 +69,7 @@ public static class NPBinding
             _onDone(_list);
         }
 
-        /// <summary>Answers (id, paid). Unpaid unless setPaidForTests(true) was called.</summary>
+        // answers (id, paid)
         public static void BuyProduct(string _id, Action<string, bool> _onDone)
         {
             Console.WriteLine("[Store] purchase " + _id + (isPaid ? ": paid" : ": failed (not paid)"));
@@ -98,7 +91,7 @@ public static class NPBinding
             _onDone(_ok);
         }
 
-        /// <summary>Answers (false, null) when nothing is stored.</summary>
+        // answers (false, null) when nothing is stored
         public static void Load(Action<bool, string> _onDone)
         {
             string _data = File.Exists(path) ? File.ReadAllText(path) : null;
