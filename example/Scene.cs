@@ -78,7 +78,7 @@ public static class Scene
 		root<NpManager>("npManager");
 		root<VideoAdsManager>("videoAdsManager");
 		root<InterstitialAdsManager>("interstitialAdsManager");
-		root<InduceManager>("induceManager");
+		var induce = root<InduceManager>("induceManager");
 		root<CloudManager>("cloudManager");
 		root<WwwManager>("wwwManager");
 		root<DebugManager>("debugManager");
@@ -104,6 +104,7 @@ public static class Scene
 		nest(FB, null, "goResultPopup", "txtResultPopup");
 		nest(FB, null, "goAutoPostingPopup", "imgAutoPostingPopup", "inputAutoPostingPopup");
 		nest(FB, null, "goAutoResultPopup", "txtAutoResultPopup");
+		nest(induce, null, "popupPurchased", "txtTitle", "txtMessage", "txtBtnYes", "txtBtnNo");
 		nest(upgrade, null, "popupAdAsk", "btnAds_bounty", "btnAds_heart", "btnAds_buff");
 		nest(title, null, "goAskCoupon", "couponInput");
 		nest(result, null, "goHeroUnlocked", "txtHeroUnlocked");
@@ -161,6 +162,8 @@ public static class Scene
 		if (!_go.activeSelf) return;
 		foreach (var t in _go.GetComponents<Text>())
 			if (!string.IsNullOrEmpty(t.text)) _sb.Append('[').Append(_go.name).Append("] ").Append(t.text.Replace("\n", "\n    ")).Append('\n');
+		// Bars are drawn by their width.
+		if (_go.name.EndsWith("Bar")) _sb.Append('[').Append(_go.transform.parent.name).Append(' ').Append(_go.name).Append("] ").Append(Math.Round(_go.transform.localScale.x * 100)).Append("%\n");
 		foreach (var a in _go.GetComponents<AudioSource>())
 			if (a.loop && a.isPlaying && a.clip != null) _music = a.clip.name;
 		for (int i = 0; i < _go.transform.childCount; i++) walk(_go.transform.GetChild(i).gameObject, _sb, ref _music);
@@ -182,7 +185,13 @@ public static class Scene
 				if (!go.activeInHierarchy) return _target + " is not on screen";
 				var ps = m.GetParameters();
 				var args = ps.Select(p => _arg == null ? (p.HasDefaultValue ? p.DefaultValue : null) : Convert.ChangeType(_arg, p.ParameterType)).ToArray();
-				m.Invoke(c, args);
+				try { m.Invoke(c, args); }
+				catch (TargetInvocationException e) {
+					// Logged and carried on, as the engine does with an exception in a handler.
+					Host.errors.Add(e.InnerException);
+					Console.Error.WriteLine(e.InnerException);
+					return "tapped " + _target + "." + _method + " (it threw " + e.InnerException.GetType().Name + ")";
+				}
 				return "tapped " + _target + "." + _method;
 			}
 		}

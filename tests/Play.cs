@@ -13,8 +13,7 @@ public sealed class Play
 	public readonly string dir;
 
 	/// <summary>
-	/// _saved seeds the saved data (key, value) before the game starts; a seeded save counts as the
-	/// current version.
+	/// _saved seeds the saved data (key, value) before the game starts.
 	/// </summary>
 	public Play (SystemLanguage _language = SystemLanguage.English, params (string, object)[] _saved)
 	{
@@ -24,14 +23,17 @@ public sealed class Play
 		Environment.SetEnvironmentVariable("FB_POSTS_DIR", Path.Combine(dir, "posts"));
 		Environment.SetEnvironmentVariable("ANALYTICS_LOG", Path.Combine(dir, "analytics.log"));
 		Host.usePrefs(Path.Combine(dir, "prefs.txt"));
-		if (_saved.Length > 0) PlayerPrefs.SetInt("saveVersion", 9);
+		Host.setLanguage(_language);
+		Host.seed(7);
+		Scene.build();
+		if (_saved.Length == 0) return;
+		// A first start writes a whole save; the seeded values then replace some of it.
 		foreach (var (key, value) in _saved) {
 			if (value is string s) PlayerPrefs.SetString(key, s);
 			else if (value is float f) PlayerPrefs.SetFloat(key, f);
 			else PlayerPrefs.SetInt(key, Convert.ToInt32(value));
 		}
-		Host.setLanguage(_language);
-		Host.seed(7);
+		PlayerPrefs.Save();
 		Scene.build();
 	}
 
