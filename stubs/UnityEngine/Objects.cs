@@ -27,6 +27,13 @@ namespace UnityEngine
             return (T)o;
         }
 
+        // As in the engine, an object of an emptied scene compares equal to null.
+        internal virtual bool destroyed => false;
+        public static bool operator ==(Object a, Object b) { bool an = a is null || a.destroyed, bn = b is null || b.destroyed; return an || bn ? an && bn : ReferenceEquals(a, b); }
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public override bool Equals(object o) => base.Equals(o);
+        public override int GetHashCode() => base.GetHashCode();
+
         internal Object rawClone() => (Object)MemberwiseClone();
         internal virtual void cloned(Dictionary<Object, Object> map) { }   // after the copy's references were remapped
     }
@@ -35,6 +42,8 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool self = true, live, scene;   // live: active in the loaded scene; scene: a scene root
+        internal bool dead;   // its scene was emptied
+        internal override bool destroyed => dead;
 
         public Transform transform { get; }
         public bool activeSelf => self;
@@ -103,6 +112,7 @@ namespace UnityEngine
         internal GameObject go;
         internal bool awoken, enabledCalled, started;
 
+        internal override bool destroyed => go is not null && go.dead;
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
