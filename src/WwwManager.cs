@@ -4,8 +4,8 @@ using System.Collections;
 
 /// <summary>
 /// Coupon check with the coupon server, whose address is the COUPON_SERVER_URL setting (for
-/// example http://127.0.0.1:8642/). The server answers "SUCCESS ITEM" or "FAILED"; an empty code,
-/// a missing setting or an unreachable server answer ("FAILED", "").
+/// example http://127.0.0.1:8642/). The server answers "SUCCESS ITEM" or "FAILED"; a missing
+/// setting or an unreachable server answer ("FAILED", "").
 /// </summary>
 public class WwwManager : MonoBehaviour {
 
@@ -20,12 +20,11 @@ public class WwwManager : MonoBehaviour {
 
 	public void checkCoupon(string _code, Action<string, string> _callback) {
 		string _server = Environment.GetEnvironmentVariable("COUPON_SERVER_URL");
-		_code = (_code ?? string.Empty).Trim();
-		if (_code.Length == 0 || string.IsNullOrEmpty(_server)) {
+		if (string.IsNullOrEmpty(_server)) {
 			_callback(STATE_FAILED, string.Empty);
 			return;
 		}
-		StartCoroutine(coCheckCoupon(_server.TrimEnd('/') + "/?code=" + WWW.EscapeURL(_code), _callback));
+		StartCoroutine(coCheckCoupon(_server.TrimEnd('/') + "/?code=" + WWW.EscapeURL(_code ?? string.Empty), _callback));
 	}
 
 	IEnumerator coCheckCoupon(string _url, Action<string, string> _callback) {
