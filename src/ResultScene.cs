@@ -66,7 +66,6 @@ public class ResultScene : MonoBehaviour
 			setup();
 
 		hideRewardPopups();
-		goHeroUnlocked.SetActive(false);
 		goSlotUnlocked.SetActive(false);
 		updateResource();
 

@@ -99,7 +99,6 @@ public sealed class Play
 	/// <summary>Attacks until the current monster dies.</summary>
 	public void kill ()
 	{
-		int stage = GM.stage;
 		var monster = Monster.instance;
 		until(() => {
 			if (monster.state == Monster.STATE.dead) return true;
