@@ -20,6 +20,27 @@ public static class Scene
 		{"ParticleManager.particles", 6}, {"ParticleManager.playerFXs", 4}, {"ParticleManager.monsterFXs", 4},
 	};
 
+	// The buttons the scene file wires to handlers: the handlers' component, the object that holds
+	// the buttons when the game shows and hides it (a field of that component, or Type.field; null:
+	// they sit on the component's own screen or manager object), and the handlers.
+	static readonly (string type, string holder, string handlers)[] wired = {
+		("TitleScene", null, "onStart onCredits onGameplay onAchievement onLeaderboard onAskCloud onAskCoupon"),
+		("TitleScene", "goAskCloud", "onCloudSave onCloudLoad onCloudCancel"), ("TitleScene", "goAskCoupon", "onSubmitCoupon onCancelAskCoupon"),
+		("HeroScene", null, "onItem onArtifact onBack"), ("HeroScene", "btnSelect", "onSelect"), ("HeroScene", "btnUnlock", "onUnlock"),
+		("HeroScene", "CheatManager.goResetCheat", "onReset"), ("ArtifactScene", null, "onItem onBack"), ("ListItem", null, "onClick"),
+		("UpgradeScene", null, "onItem onUpgrade onBattle showAdAsk onBack"), ("UpgradeScene", "popupAdAsk", "onAdAsk hideAdAsk"),
+		("UpgradeScene", "CheatManager.goDiaCheat", "onCheat"), ("GameManager", null, "onPause showShopPopup"),
+		("GameManager", "optionPopup", "onOptionContinue onOptionBgm onOptionSfx onOptionVib onOptionTutorials"),
+		("GameManager", "goOptionNoti", "onOptionNoti"), ("GameManager", "optionGiveUp", "onOptionGiveUp"),
+		("GameManager", "optionTutorialPopup", "onOptionTuto_attack onOptionTuto_evade onOptionTuto_counter onOptionTuto_skill onOptionTuto_boss onOptionTuto_close"),
+		("GameManager", "diaPayPopup", "payDia hideDiaPayPopup"), ("GameManager", "shopPopup", "onShopBuyDia onShopBuyBounty onShopBuyHeart hideShopPopup"),
+		("GameManager", "tutorial", "hideTutorial"), ("IM", null, "onButtonDown onButtonUp"),
+		("FacebookManager", "goAskPopup", "onFacebook onTwitter onLater"), ("FacebookManager", "goPostingPopup", "onPostOrNot"), ("FacebookManager", "goAutoPostingPopup", "onPostOrNot"),
+		("InduceManager", "popupPurchased", "onShare onLater"), ("ResultScene", "goSelect", "onSelect"), ("ResultScene", "goDrop", "onDrop"),
+		("ResultScene", "btnContinue", "onContinue"), ("CreditsScene", "btnSkip", "onSkip"), ("EpilogueScene", "btnStart", "onStart"),
+		("IntroScene", "btnStart", "onStart"),
+	};
+
 	/// <summary>
 	/// Builds the whole scene, fills what it leaves unset and loads it (Awake, OnEnable).
 	/// </summary>
@@ -170,19 +191,22 @@ public static class Scene
 	}
 
 	/// <summary>
-	/// Presses a button: calls the public handler _method of a component on an active object, found by
-	/// object name or component type, with _arg converted to its parameter.
+	/// Presses a button: calls the handler _method that a button of the scene wires to a component,
+	/// found by object name or component type, with _arg converted to its parameter, when the button
+	/// is on screen. Typing into a field is a tap on its setter set_text.
 	/// </summary>
 	public static string tap (string _target, string _method, string _arg = null)
 	{
 		var all = new List<GameObject>();
 		foreach (var r in Host.roots) collect(r, all);
+		var answer = "no button " + _target + " " + _method;
 		foreach (var go in all.Where(g => g.name == _target).Concat(all)) {
 			foreach (var c in go.GetComponents<MonoBehaviour>()) {
 				if (go.name != _target && c.GetType().Name != _target) continue;
 				var m = c.GetType().GetMethod(_method, BindingFlags.Public | BindingFlags.Instance);
-				if (m == null) continue;
-				if (!go.activeInHierarchy) return _target + " is not on screen";
+				var holders = m == null ? new GameObject[0] : buttons(c, _method, all).ToArray();
+				if (holders.Length == 0) continue;
+				if (!go.activeInHierarchy || !holders.Any(h => h.activeInHierarchy)) { answer = _target + " " + _method + " is not on screen"; continue; }
 				var ps = m.GetParameters();
 				var args = ps.Select(p => _arg == null ? (p.HasDefaultValue ? p.DefaultValue : null) : Convert.ChangeType(_arg, p.ParameterType)).ToArray();
 				try { m.Invoke(c, args); }
@@ -195,7 +219,23 @@ public static class Scene
 				return "tapped " + _target + "." + _method;
 			}
 		}
-		return "no button " + _target + " " + _method;
+		return answer;
+	}
+
+	/// <summary>
+	/// The objects that hold a button wired to _method of _c; none when no button is wired to it.
+	/// </summary>
+	static IEnumerable<GameObject> buttons (MonoBehaviour _c, string _method, List<GameObject> _all)
+	{
+		if (_c is InputField && _method == "set_text") yield return _c.gameObject;
+		foreach (var (type, holder, handlers) in wired) {
+			if (type != _c.GetType().Name || !handlers.Split(' ').Contains(_method)) continue;
+			if (holder == null) { yield return _c.gameObject; continue; }
+			var path = holder.Split('.');
+			object owner = path.Length == 1 ? _c : _all.SelectMany(g => g.GetComponents<MonoBehaviour>()).First(m => m.GetType().Name == path[0]);
+			var value = info(owner, path[^1]).GetValue(owner);
+			yield return value as GameObject ?? ((Component)value).gameObject;
+		}
 	}
 
 	static void collect (GameObject _go, List<GameObject> _all)

@@ -46,6 +46,7 @@ public class CloudManager : MonoBehaviour {
 			if (_stats == null) { _callback(0); return; }
 
 			_stats.getFromData();
+			player.artifactSlot = Mathf.Max(player.artifactSlot, Array.FindAll(player.artifacts, _a => _a != Player.ARTIFACT.none).Length);
 			player.savePlayerStatAll(true);
 			player.saveCommonStat();
 			player.saveEtc();

@@ -507,6 +507,7 @@ public class GameManager : MonoBehaviour
         if(_delay>0){
             yield return new WaitForSeconds(_delay);
         }
+        isInBattle = false;
         epilogueScene.gameObject.SetActive(true);
         epilogueScene.transform.SetAsLastSibling();
         epilogueScene.clearText();

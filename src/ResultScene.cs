@@ -191,6 +191,7 @@ public class ResultScene : MonoBehaviour
 	public void onDiaPaidForSlot ()
 	{
 		goNotEnoughSlots.SetActive(false);
+		updateResource();
 		place(player.artifactSlot - 1);
 	}
 
@@ -251,6 +252,7 @@ public class ResultScene : MonoBehaviour
 		goDrop.SetActive(false);
 		goArtifactUnlocked.SetActive(false);
 		goArtifactUpgraded.SetActive(false);
+		txtArtifact.text = string.Empty;
 	}
 
 	public void updateResource ()

@@ -201,6 +201,7 @@ public class UpgradeScene : MonoBehaviour
 			}
 			
 			player.heart--;
+			player.saveEtc();
 
 			// A value of 8 or more after spending means the count was full (9), so the recharge
 			// timer starts from now.

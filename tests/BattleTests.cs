@@ -234,9 +234,10 @@ public class BattleTests
 	[Fact]
 	public void escapeOrLosingFocusPausesTheBattleAndGivingUpSavesAndEndsTheRun ()
 	{
-		var p = new Play(en, hero());
+		var p = new Play(en, hero(("heart", 3)));
 		p.toUpgrade();
 		p.toBattle();
+		Assert.Equal(2, PlayerPrefs.GetInt("heart")); // the spent heart is saved
 		p.key(KeyCode.Escape);
 		Assert.Contains("[popup_option_giveup] Give Up", p.screen);
 		Assert.Equal(0f, Time.timeScale);
@@ -305,7 +306,8 @@ public class BattleTests
 		Assert.NotEqual(full, letter.text);
 		p.until(() => p.screen.Contains("[ui_epilogue_skip]") || p.GM.state != GS.epilogue, 60);
 		Assert.Equal(full, letter.text);
-		p.tap("EpilogueScene", "onStart");
+		p.key(KeyCode.Escape); // the letter's skip, with no pause menu over it
+		Assert.False(p.GM.optionPopup.activeSelf);
 		p.until(() => p.GM.state == GS.credits, 10);
 		p.tap("CreditsScene", "onSkip");
 		p.until(() => p.GM.state == GS.result, 10);

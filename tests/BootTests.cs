@@ -153,7 +153,7 @@ public class BootTests
 			var p = new Play(language, Play.tutorialsSeen);
 			p.toUpgrade();
 			p.toBattle();
-			p.tap("GameManager", "showFxBoss");
+			p.GM.showFxBoss();
 			p.wait(1);
 			Assert.Contains("[txtFxBoss] " + banner + "\n", p.screen);
 		}
@@ -183,7 +183,7 @@ public class BootTests
 		p.tap("UpgradeScene", "onUpgrade");
 		float gold = p.GM.gold;
 		Assert.True(gold < 10000f);
-		p.tap("UpgradeScene", "onCheat");
+		UpgradeScene.instance.onCheat();
 		p.restart();
 		p.toUpgrade();
 		Assert.Equal(2, p.GM.itemLevels[0]);
@@ -239,14 +239,14 @@ public class BootTests
 		UnityAnalytics.Events.Clear();
 		var p = new Play(SystemLanguage.English, Play.tutorialsSeen);
 		p.toUpgrade();
-		p.tap("FacebookManager", "showAskPopup", 10);
+		FacebookManager.instance.showAskPopup(10);
 		Assert.Contains("[txtAskPopup] ", p.screen);
 		p.tap("FacebookManager", "onLater");
-		p.tap("FacebookManager", "showAskPopup", 10);
+		FacebookManager.instance.showAskPopup(10);
 		p.tap("FacebookManager", "onTwitter");
-		p.tap("InduceManager", "inducePurchased", 10);
+		InduceManager.instance.inducePurchased(10);
 		p.tap("InduceManager", "onLater");
-		p.tap("InduceManager", "inducePurchased", 10);
+		InduceManager.instance.inducePurchased(10);
 		p.tap("InduceManager", "onShare");
 		Assert.Equal(new[] {
 			"shareBossKilled yes=0 no=1 click=1", "shareBossKilled_no click=1", "shareBossKilled yes=1 no=0 click=1", "shareBossKilled_yes click=1",

@@ -38,8 +38,8 @@ public class MenuTests
 		Assert.Contains("[Text] Assassin", p.screen);
 		p.tap("HeroScene", "onItem", 1);
 		has(p, "[detail] Warrior\n     skill : Block", "Clear stage 10 with\n    \n         Novice");
-		p.tap("HeroScene", "onSelect");
-		Assert.Equal("error", p.lastSound);
+		// a locked hero's select button is hidden
+		Assert.EndsWith("is not on screen", Scene.tap("HeroScene", "onSelect"));
 		p.wait(1);
 		Assert.Equal(S.selectHero, p.GM.state);
 		p.tap("HeroScene", "onItem", 0);
@@ -81,7 +81,7 @@ public class MenuTests
 	{
 		var p = toHeroes(new Play(SystemLanguage.English, save(("lv_damage_0", 5), ("gold_0", 500f), ("dia", 50), ("isUnlockeds_1", 1))));
 		Assert.Contains("level : 5", p.screen);
-		p.tap("HeroScene", "onReset");
+		HeroScene.instance.onReset();
 		Assert.Contains("level : 1", p.screen);
 		Assert.Contains("CREDIT : 0", p.screen);
 		Assert.Contains("[resource_dia] ♦ 0", p.screen);
@@ -136,7 +136,7 @@ public class MenuTests
 	{
 		var p = new Play(SystemLanguage.English, save());
 		p.toUpgrade();
-		p.tap("UpgradeScene", "onCheat");
+		UpgradeScene.instance.onCheat();
 		has(p, "[resource_dia] ♦ 1,000");
 		p.tap("UpgradeScene", "onItem", 3);
 		p.tap("UpgradeScene", "onUpgrade");

@@ -1,7 +1,6 @@
 // Test helper: a fresh game built by the example's scene code, with its saved data, cloud file,
 // posts and logs in a folder of its own, driven by frames, keys and taps as a player would.
 using System;
-using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -18,8 +17,6 @@ public sealed class Play
 	/// </summary>
 	public Play (SystemLanguage _language = SystemLanguage.English, params (string, object)[] _saved)
 	{
-		// Numbers are grouped as on an English device, whatever this machine's locale.
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		Environment.SetEnvironmentVariable("NP_CLOUD_FILE", Path.Combine(dir, "cloud.txt"));

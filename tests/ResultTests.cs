@@ -135,6 +135,7 @@ public class ResultTests
 		Assert.Contains("♦ 96", p.screen);
 		p.tap("GameManager", "payDia");
 		Assert.Equal(4, p.player.dia);
+		Assert.Contains("[resource_dia] ♦ 4\n", p.screen);
 		Assert.Equal(11, p.player.artifactSlot);
 		Assert.Equal(1, p.player.artifactLevels[10]);
 		Assert.Contains("New Artifact Unlocked", p.screen);
@@ -143,12 +144,13 @@ public class ResultTests
 		var next = choose(p, false);
 		p.tap("GameManager", "hideDiaPayPopup");
 		Assert.Contains("Select One to Discard", p.screen);
+		Assert.DoesNotContain("[txtArtifact]", p.screen);
 		p.tap("ResultScene", "onDrop", 0);
 		Assert.Equal(next, p.player.artifacts[0]);
 		Assert.Equal(1, p.player.artifactLevels[0]);
 
 		// continue waits for the last reward
-		p.tap("ResultScene", "onContinue");
+		Assert.EndsWith("is not on screen", Scene.tap("ResultScene", "onContinue"));
 		Assert.Equal(GameManager.STATE.result, p.GM.state);
 		choose(p, true);
 		p.tap("ResultScene", "onContinue");

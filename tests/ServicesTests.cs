@@ -181,7 +181,7 @@ public class ServicesTests
 		var before = prefsFile(p);
 
 		// progress changes afterwards (gems, hearts, levels, credits, artifacts, unlocks, counters)
-		foreach (var (k, v) in new[] { ("dia", 9), ("heart", 1), ("lv_damage_0", 35), ("lv_hp_3", 2), ("artifacts_0", 5), ("artifactLevels_0", 8),
+		foreach (var (k, v) in new[] { ("dia", 9), ("heart", 1), ("lv_damage_0", 35), ("lv_hp_3", 2), ("artifacts_0", (int)Player.ARTIFACT.none), ("artifactSlot", 0),
 				("isUnlockeds_5", 0), ("isUnlockeds_6", 1), ("totalSumOfCounter", 77) })
 			PlayerPrefs.SetInt(k, v);
 		PlayerPrefs.SetFloat("gold_0", 99f);
@@ -194,7 +194,7 @@ public class ServicesTests
 		p.tap("TitleScene", "onAskCloud");
 		p.tap("TitleScene", "onCloudLoad");
 		Assert.Contains("[txtBountyGet] Game Loaded.", p.screen);
-		Assert.Equal(123, p.player.dia);
+		Assert.Equal((123, 1), (p.player.dia, p.player.artifactSlot));
 		Assert.Equal(before, prefsFile(p));
 		p.restart();
 		Assert.Equal((123, 4, 20, 7, 5000f), (p.player.dia, p.player.heart, p.player.saveStats[0].lv_damage, p.player.saveStats[3].lv_hp, p.player.saveStats[0].gold));

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 
 namespace UnityEngine
@@ -29,6 +30,8 @@ namespace UnityEngine
             Time.reset(); Input.reset(); Camera.reset();
             quitRequested = false; onOpenURL = printURL; vibrations = 0;
             openedUrls.Clear(); sounds.Clear(); errors.Clear();
+            // The engine's runtime formats and parses with the invariant culture, whatever the device language.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         }
         /// <summary>An object outside the scene (never found, updated or awakened), for Instantiate.</summary>
         public static GameObject prefab(string name) => new GameObject(name, Life.prefabs);
