@@ -93,10 +93,10 @@ public class ArtifactScene : MonoBehaviour {
 	}
 
 	public void init(){
-		preInit();
-
 		cursorId = 0;
 		cursorPosition = 0;
+
+		preInit();
 
 		itemsPosition = itemsOffset;
 		items.localPosition = itemsPosition;

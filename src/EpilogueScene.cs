@@ -82,8 +82,7 @@ public class EpilogueScene : MonoBehaviour {
 		letterString = LanguageManager.instance.getText(LanguageManager.TEXTKEY.epilogue_script_newbie+Player.instance.playerId);
 		for(int i=0;i<letterString.Length;i++){
 			var _l = letterString[i].ToString();
-			// An @ in the text stands for a line break; the switch below tests the original
-			// character, so an @ waits only the normal character delay.
+			// An @ in the text stands for a line break, and the switch below waits as for one.
 			if(_l == "@"){
 				Str.add("\n");
 			}else{
@@ -93,7 +92,7 @@ public class EpilogueScene : MonoBehaviour {
 
 			checkInput();
 
-			switch(_l){
+			switch(_l == "@" ? "\n" : _l){
 				case "\n":
 					_t = typeDelays[_d][3]; break;
 				case ",": 

@@ -366,7 +366,8 @@ public class FacebookManager : MonoBehaviour {
     // frame buffer.
     yield return new WaitForEndOfFrame();
     // The texture is sized to the current screen, so a later screen size or orientation produces a
-    // different image size. Each call replaces tex and imageByte.
+    // different image size. Each call replaces tex, releasing the previous one, and imageByte.
+    if (tex != null) Destroy(tex);
     tex = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
     tex.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, true);
     tex.Apply();
@@ -419,8 +420,8 @@ public class FacebookManager : MonoBehaviour {
 
   private int postDia = 0;
   /// <summary>
-  /// _dia is the purchased amount. It appears in the prefilled message and the popup, and a tenth
-  /// of it is granted on success.
+  /// _dia is the purchased amount. It appears in the prefilled message, and a tenth of it is
+  /// granted on success and shown in the popup.
   /// </summary>
   public void postAuto( int _dia )
   {
@@ -521,10 +522,9 @@ public class FacebookManager : MonoBehaviour {
     else
     {
       // Grants a tenth of postDia, rounded half up. For example, 25 gives 2.5 + 0.5 = 3.0, so 3 is
-      // granted, while 24 gives 2.9, so 2 is granted. The popup below shows postDia, not this
-      // granted amount.
+      // granted, while 24 gives 2.9, so 2 is granted. The popup below shows this granted amount.
       Player.instance.dia += (int)(postDia / 10.0f + 0.5f);
-      GameManager.instance.showMessagePopup(Str.New(GameManager.instance.numString((long)postDia), LanguageManager.instance.getText(LanguageManager.TEXTKEY.popup_diaGet)));
+      GameManager.instance.showMessagePopup(Str.New(GameManager.instance.numString((long)(postDia / 10.0f + 0.5f)), LanguageManager.instance.getText(LanguageManager.TEXTKEY.popup_diaGet)));
       Player.instance.saveEtc();
       PlayerPrefs.Save();
 

@@ -657,8 +657,8 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Backgrounds cycle through four sprites every 40 stages, changing at stages ending in 1, 11,
     /// 21 and 31 within each 40. On a run start it jumps straight to that section's sprite. Mid-run
-    /// it animates from the previous sprite. The wrap at 41, 81 and so on goes from sprite 3 to
-    /// sprite 1, not back to 0, and stage 1 mid-run never triggers a change.
+    /// it animates from the previous sprite. The wrap at 41, 81 and so on goes from sprite 3 back to
+    /// sprite 0, and stage 1 mid-run never triggers a change.
     /// </summary>
     public void updateBg(int _stage, bool _isStart){
         if(_isStart){
@@ -679,7 +679,7 @@ public class GameManager : MonoBehaviour
             }else if(_stage % 40 == 31){
                 setBg(2,3);
             }else if(_stage % 40 == 1 && _stage > 1){
-                setBg(3,1);
+                setBg(3,0);
             }
         }
     }

@@ -94,7 +94,7 @@ public class IntroScene : MonoBehaviour
 			// Input is polled inside the coroutine so holding the mouse speeds up typing mid-page.
 			checkInput();
 
-			switch(_l)
+			switch(_l == "@" ? "\n" : _l)
 			{
 			case "\n":
 				_t = typeDelays[_d][3];

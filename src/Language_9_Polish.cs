@@ -372,7 +372,7 @@ public class Language_9_Polish
         "Właśnie pokonałem bossa! Porywająca gra RPG [Czas bohaterów] ",
 
         "Podziel się swoim zakupem na Facebooku.",
-        "Właśnie kupiłem", "Klejnoty w [Czasie bohaterów]  - porywającej grze RPG.",
+        "Właśnie kupiłem ", " Klejnoty w [Czasie bohaterów]  - porywającej grze RPG.",
 
         "Podobało Ci się?",
         "Dziękujemy za grę. Podobała Ci się?\n\n(Nagroda : ", "łup)",

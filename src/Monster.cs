@@ -448,6 +448,10 @@ public class Monster : MonoBehaviour
                 || (_state == STATE.specialAttack_down && player.state == Player.STATE.up)
                 || (_state == STATE.specialAttack_front && player.state == Player.STATE.back)) {
                 getMissed();
+                // A full meter has already set the missed state, which must not be overwritten.
+                if (state == STATE.missed) {
+                    return;
+                }
             } else {
                 giveDamage(1f);
                 specialHit++;

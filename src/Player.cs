@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -536,18 +537,18 @@ public class Player : MonoBehaviour {
 		// lastHeartChargeTime
 		string timeString = PlayerPrefs.GetString("lastHeartChargeTime");
 		if (string.IsNullOrEmpty(timeString)) {
-			timeString = string.Format("{0:MM/dd/yyyy HH:mm:ss}", DateTime.Now);
+			timeString = string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy HH:mm:ss}", DateTime.Now);
 			PlayerPrefs.SetString("lastHeartChargeTime", timeString);
 		}
-		lastHeartChargeTime = DateTime.ParseExact(timeString, "MM/dd/yyyy HH:mm:ss", null);
+		lastHeartChargeTime = DateTime.ParseExact(timeString, "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 
 		// lastDiaChargeTime
 		timeString = PlayerPrefs.GetString("lastDiaChargeTime");
 		if (string.IsNullOrEmpty(timeString)) {
-			timeString = string.Format("{0:MM/dd/yyyy HH:mm:ss}", DateTime.Now);
+			timeString = string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy HH:mm:ss}", DateTime.Now);
 			PlayerPrefs.SetString("lastDiaChargeTime", timeString);
 		}
-		lastDiaChargeTime = DateTime.ParseExact(timeString, "MM/dd/yyyy HH:mm:ss", null);
+		lastDiaChargeTime = DateTime.ParseExact(timeString, "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 
 		// totalSumOfBountyGet
 		totalSumOfBountyGet  = loadStatInt("totalSumOfBountyGet_1", 0) * 1000000000L;
@@ -561,10 +562,10 @@ public class Player : MonoBehaviour {
 		// lastAdChargeTime
 		timeString = PlayerPrefs.GetString("lastAdChargeTime");
 		if (string.IsNullOrEmpty(timeString)) {
-			timeString = string.Format("{0:MM/dd/yyyy HH:mm:ss}", DateTime.Now);
+			timeString = string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy HH:mm:ss}", DateTime.Now);
 			PlayerPrefs.SetString("lastAdChargeTime", timeString);
 		}
-		lastAdChargeTime = DateTime.ParseExact(timeString, "MM/dd/yyyy HH:mm:ss", null);
+		lastAdChargeTime = DateTime.ParseExact(timeString, "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 
 		isVideoAdFirstWatched = loadStatInt("isVideoAdFirstWatched", 0) == 1;
 
@@ -721,8 +722,8 @@ public class Player : MonoBehaviour {
 		PlayerPrefs.SetInt("isSfxOn", isSfxOn ? 1 : 0);
 		PlayerPrefs.SetInt("isVibrationOn", isVibrationOn ? 1 : 0);
 		PlayerPrefs.SetInt("isNotificationOn", isNotificationOn ? 1 : 0);
-		PlayerPrefs.SetString("lastHeartChargeTime", string.Format("{0:MM/dd/yyyy HH:mm:ss}", lastHeartChargeTime));
-		PlayerPrefs.SetString("lastDiaChargeTime", string.Format("{0:MM/dd/yyyy HH:mm:ss}", lastDiaChargeTime));
+		PlayerPrefs.SetString("lastHeartChargeTime", string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy HH:mm:ss}", lastHeartChargeTime));
+		PlayerPrefs.SetString("lastDiaChargeTime", string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy HH:mm:ss}", lastDiaChargeTime));
 
 		// Split into two ints by 10^9 because PlayerPrefs holds only ints. The cap of
 		// 9,999,999,999,999 in getBounty keeps the high part within int range.
@@ -734,7 +735,7 @@ public class Player : MonoBehaviour {
 		PlayerPrefs.SetInt("totalSumOfOverkill", totalSumOfOverkill);
 		PlayerPrefs.SetInt("totalSumOfDodgeCombo", totalSumOfDodgeCombo);
 
-		PlayerPrefs.SetString("lastAdChargeTime", string.Format("{0:MM/dd/yyyy HH:mm:ss}", lastAdChargeTime));
+		PlayerPrefs.SetString("lastAdChargeTime", string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy HH:mm:ss}", lastAdChargeTime));
 		PlayerPrefs.SetInt("isVideoAdFirstWatched", isVideoAdFirstWatched ? 1 : 0);
 
 		PlayerPrefs.SetInt("isPassedInduce_1", isPassedInduce_1 ? 1 : 0);

@@ -195,6 +195,7 @@ public class UpgradeScene : MonoBehaviour
 			if ( player.heart == 0 )
 			{	const	int		heartPrice = 3;
 				isForBattle = true;
+				isFromLastStage = _isFromLastStage;
 				GM.showDiaPayPopup( heartPrice, 0f, 0f, 1 );
 				SM.playSFX( SoundManager.SFX.error, false );
 				return;
@@ -668,6 +669,7 @@ public class UpgradeScene : MonoBehaviour
 	}
 
 	bool isForBattle;
+	bool isFromLastStage;
 	public	void	onDiaPaidForHeart()
 	{	if ( isForBattle )
 		{	player.heart--;
@@ -676,7 +678,7 @@ public class UpgradeScene : MonoBehaviour
 
 			updateResource();
 
-			GM.startBattle( true );
+			GM.startBattle( isFromLastStage );
 
 			SM.playSFX( SoundManager.SFX.start, false );
 		}

@@ -2,6 +2,7 @@
 // the rules they rest on: dodges and Justs, skills, the pad, music per stage, the option toggles.
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -87,13 +88,14 @@ public class BattleTests
 			Assert.Contains("♪ " + music + "\n", p.screen);
 		}
 
-		p = new Play(en, hero(("heart", 0), ("dia", 5)));
+		p = new Play(en, hero(("heart", 0), ("dia", 5), ("lastStage_0", 27)));
 		p.toUpgrade();
 		p.tap("UpgradeScene", "onBattle", false);
 		Assert.Equal("error", p.lastSound);
 		Assert.Contains("♦ 3", p.screen);
 		p.tap("GameManager", "payDia");
 		p.until(() => p.GM.state == GS.battle, 10);
+		Assert.Contains("[name] Lv.1 ", p.screen); // the stage chosen before paying
 		Assert.Equal((2, 0), (p.player.dia, p.player.heart));
 		Assert.Empty(Host.errors);
 	}
@@ -121,6 +123,11 @@ public class BattleTests
 		p.key(KeyCode.Q);
 		Assert.Equal((Monster.STATE.stunned, Player.STATE.firstCounter), (monster.state, pl.state));
 		Assert.Equal("counter", p.lastSound);
+		// a dodged special that fills the meter leaves the monster missed (issue 17)
+		typeof(Monster).GetField("missPoint", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(monster, 100);
+		pl.setState(Player.STATE.down);
+		monster.setState(Monster.STATE.specialAttack_up);
+		Assert.Equal((Monster.STATE.missed, Player.STATE.chance), (monster.state, pl.state));
 		Assert.Empty(Host.errors);
 	}
 

@@ -117,6 +117,9 @@ public class BootTests
 		var label = get<Text>(LM.instance, "ui_logo_start");
 		Assert.Same(get<Font[]>(LM.instance, "fonts")[5], label.font);
 		Assert.Equal((int)(14 * 0.875f), label.fontSize);
+		// the boss artifacts' French descriptions (issue 17)
+		Assert.Equal("Inflige plus dégâts aux boss.", LM.instance.getText(LM.TEXTKEY.artifact_detail_wizardsSword, LM.LANGUAGE.French));
+		Assert.EndsWith("critiques aux boss.", LM.instance.getText(LM.TEXTKEY.artifact_detail_wizardsGuntlet, LM.LANGUAGE.French));
 	}
 
 	[Fact]
@@ -189,6 +192,11 @@ public class BootTests
 		Assert.Equal(2, p.GM.itemLevels[0]);
 		Assert.Equal(gold, p.GM.gold);
 		Assert.Equal(1007, p.player.dia);
+		// the saved times read back under a device culture with other separators (issue 17)
+		var heartTime = p.player.lastHeartChargeTime;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("ar-SA");
+		p.player.loadPlayerStat();
+		Assert.Equal(heartTime, p.player.lastHeartChargeTime);
 		Assert.Empty(Host.errors);
 	}
 

@@ -83,6 +83,7 @@ public class ServicesTests
 		Assert.Contains("I've just got 210 Gems", p.screen);
 		p.tap("FacebookManager", "onPostOrNot", 1);
 		p.until(() => p.screen.Contains("Posting Successful."), 2);
+		Assert.Contains("21Gem(s) recieved.", p.screen);
 		Assert.Contains("I've just got 210 Gems", Assert.Single(FB.PostedMessages.Skip(posts)));
 		Assert.Contains("[resource_dia] ♦ 238", p.screen);
 		Assert.Equal(new[] { "sharePurchased yes=1 no=0 click=1", "sharePurchased_yes click=1" }, UnityAnalytics.Events.Skip(events));

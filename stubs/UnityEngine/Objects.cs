@@ -27,8 +27,10 @@ namespace UnityEngine
             return (T)o;
         }
 
-        // As in the engine, an object of an emptied scene compares equal to null.
-        internal virtual bool destroyed => false;
+        // As in the engine, an object of an emptied scene, or a destroyed asset, compares equal to null.
+        bool released;
+        internal virtual bool destroyed => released;
+        public static void Destroy(Object obj) => obj.released = true;   // the game destroys only textures
         public static bool operator ==(Object a, Object b) { bool an = a is null || a.destroyed, bn = b is null || b.destroyed; return an || bn ? an && bn : ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => base.Equals(o);
