@@ -523,8 +523,9 @@ public class FacebookManager : MonoBehaviour {
     {
       // Grants a tenth of postDia, rounded half up. For example, 25 gives 2.5 + 0.5 = 3.0, so 3 is
       // granted, while 24 gives 2.9, so 2 is granted. The popup below shows this granted amount.
-      Player.instance.dia += (int)(postDia / 10.0f + 0.5f);
-      GameManager.instance.showMessagePopup(Str.New(GameManager.instance.numString((long)(postDia / 10.0f + 0.5f)), LanguageManager.instance.getText(LanguageManager.TEXTKEY.popup_diaGet)));
+      int bonusDia = (int)(postDia / 10.0f + 0.5f);
+      Player.instance.dia += bonusDia;
+      GameManager.instance.showMessagePopup(Str.New(GameManager.instance.numString((long)bonusDia), LanguageManager.instance.getText(LanguageManager.TEXTKEY.popup_diaGet)));
       Player.instance.saveEtc();
       PlayerPrefs.Save();
 
