@@ -608,15 +608,15 @@ public class LanguageManager : MonoBehaviour
 	/// </summary>
 	private string[][] texts = new string[][]
 	{
-		Language_0_Enlgish.strings,
+		Language_0_English.strings,
 		Language_1_Korean.strings,
 		Language_2_Russian.strings,
 		Language_3_Portuguese.strings,
 		Language_4_Taiwanese.strings,
 		Language_5_German.strings,
 		Language_6_Thai.strings,
-		Language_7_French.strings,
-		Language_8_Spanish.strings,
+		Language_7_Spanish.strings,
+		Language_8_French.strings,
 		Language_9_Polish.strings,
 		Language_10_Arabic.strings,
 		Language_11_Japanese.strings,

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds only the static Arabic table strings, which parallels Language_0_Enlgish.strings entry for
+/// Holds only the static Arabic table strings, which parallels Language_0_English.strings entry for
 /// entry.
 /// </summary>
 public class Language_10_Arabic {
@@ -17,7 +17,7 @@ public class Language_10_Arabic {
     
     /// <summary>
     /// These are the same 319 entries, indices 0 to 318, in the same order as
-    /// Language_0_Enlgish.strings. Each entry must stay at the index of the English text it
+    /// Language_0_English.strings. Each entry must stay at the index of the English text it
     /// translates, so a change of count or order has to be matched in both tables.
     /// </summary>
     public static string[] strings =

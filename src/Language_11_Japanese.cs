@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds only the static Japanese table strings, which parallels Language_0_Enlgish.strings entry
+/// Holds only the static Japanese table strings, which parallels Language_0_English.strings entry
 /// for entry; nothing in this class reads or changes it.
 /// </summary>
 public class Language_11_Japanese {
@@ -16,7 +16,7 @@ public class Language_11_Japanese {
     }
     /// <summary>
     /// These are the same 319 entries, indices 0 to 318, in the same order as
-    /// Language_0_Enlgish.strings, and the // numbers are those positions. Each entry must stay at
+    /// Language_0_English.strings, and the // numbers are those positions. Each entry must stay at
     /// the index of the English text it translates, so a change of count or order has to be
     /// matched in both tables.
     /// </summary>

@@ -15,7 +15,7 @@ public class Language_1_Korean {
     }
     /// <summary>
     /// Each entry is identified only by its position in this array, and the // numbers are those
-    /// positions. There are 319 entries, indices 0 to 318, matching Language_0_Enlgish entry for
+    /// positions. There are 319 entries, indices 0 to 318, matching Language_0_English entry for
     /// entry. Inserting or removing one shifts every later index and makes every // number below it
     /// wrong, so change text in place.
     /// </summary>

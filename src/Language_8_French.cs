@@ -1,8 +1,8 @@
 /// <summary>
-/// Holds the French texts, whatever the class name says. Like the other table, it is read only by
+/// Holds the French texts. Like the other table, it is read only by
 /// index, so the two arrays must stay in step entry for entry.
 /// </summary>
-public class Language_8_Spanish
+public class Language_8_French
 {
 	/// <summary>
 	/// Positions must match the other table exactly. The text at a given index has to fill the same

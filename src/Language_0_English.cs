@@ -3,13 +3,13 @@ using UnityEngine;
 /// <summary>
 /// Holds only the static English table strings; nothing in this class reads or changes it.
 /// </summary>
-public class Language_0_Enlgish {
+public class Language_0_English {
 
     /// <summary>
     /// Does nothing. Since strings is static, it is reachable through the type without creating an
     /// instance.
     /// </summary>
-    public Language_0_Enlgish()
+    public Language_0_English()
     {
 
     }

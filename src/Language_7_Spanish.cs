@@ -1,8 +1,8 @@
 /// <summary>
-/// Holds the Spanish texts, whatever the class name says. The game reaches each entry only by its
+/// Holds the Spanish texts. The game reaches each entry only by its
 /// index in the array, so this class is addressed by position, not by language name.
 /// </summary>
-public class Language_7_French
+public class Language_7_Spanish
 {
 	public static string[] strings =
 {
