@@ -472,7 +472,7 @@ public class GameManager : MonoBehaviour
         isInBattle = true;
         // On a first play, before the attack tutorial has been seen, control is held back 3 more
         // seconds. goIM stays off until state becomes battle.
-        if(!player.tutorialPlayeds[0]){
+        if(!player.tutorialPlayeds[(int)TUTORIAL.attack]){
             yield return new WaitForSeconds(3f);
         }
         state = STATE.battle;
@@ -544,38 +544,38 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Turns on exactly one scene root and turns off the rest. States with no case here, such as
-    /// begin, option or wait, turn every scene off. intro enables the intro scene through mEtc.
+    /// begin, option or wait, turn every scene off.
     /// </summary>
     private void setActiveOnly(STATE _state){
-        bool aTitle = false;
-        bool bHero = false;
-        bool cArtifact = false;
-        bool dHero = false;
-        bool fBattle = false;
-        bool lResult = false;
-        bool mEtc = false;
-        bool nEpilogue = false;
-        bool pCredits = false;
+        bool isTitle = false;
+        bool isHero = false;
+        bool isArtifact = false;
+        bool isUpgrade = false;
+        bool isBattle = false;
+        bool isResult = false;
+        bool isIntro = false;
+        bool isEpilogue = false;
+        bool isCredits = false;
         switch(_state){
-            case STATE.intro: mEtc = true; break;
-            case STATE.title: aTitle = true; break;
-            case STATE.selectHero: bHero = true; break;
-            case STATE.artifact: cArtifact = true; break;
-            case STATE.upgrade: dHero = true; break;
-            case STATE.battle: fBattle = true; break;
-            case STATE.result: lResult = true; break;
-            case STATE.epilogue: nEpilogue = true; break;
-            case STATE.credits: pCredits = true; break;
+            case STATE.intro: isIntro = true; break;
+            case STATE.title: isTitle = true; break;
+            case STATE.selectHero: isHero = true; break;
+            case STATE.artifact: isArtifact = true; break;
+            case STATE.upgrade: isUpgrade = true; break;
+            case STATE.battle: isBattle = true; break;
+            case STATE.result: isResult = true; break;
+            case STATE.epilogue: isEpilogue = true; break;
+            case STATE.credits: isCredits = true; break;
         }
-        titleScene.gameObject.SetActive(aTitle);
-        heroScene.gameObject.SetActive(bHero);
-        artifactScene.gameObject.SetActive(cArtifact);
-        upgradeScene.gameObject.SetActive(dHero);
-        battleScene.SetActive(fBattle);
-        resultScene.gameObject.SetActive(lResult);
-        introScene.gameObject.SetActive(mEtc);
-        epilogueScene.gameObject.SetActive(nEpilogue);
-        creditsScene.gameObject.SetActive(pCredits);
+        titleScene.gameObject.SetActive(isTitle);
+        heroScene.gameObject.SetActive(isHero);
+        artifactScene.gameObject.SetActive(isArtifact);
+        upgradeScene.gameObject.SetActive(isUpgrade);
+        battleScene.SetActive(isBattle);
+        resultScene.gameObject.SetActive(isResult);
+        introScene.gameObject.SetActive(isIntro);
+        epilogueScene.gameObject.SetActive(isEpilogue);
+        creditsScene.gameObject.SetActive(isCredits);
     }
 
 
@@ -771,9 +771,8 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Compounded stat multiplier with a per-level factor that tapers off. Each level that is a
     /// multiple of 10 applies its factor 5 times instead of once, a milestone jump. For example,
-    /// level 3 gives 1 * 1.18 = 1.18, since the level-1 step uses the 1.023 branch only for k = 1.
-    /// The first iteration, k = 1, falls to the k ≤ 20 branch and applies 1.112, so level 2 returns
-    /// 1.112.
+    /// level 2 gives 1.112, since the first iteration, k = 1, falls to the k ≤ 20 branch, and
+    /// level 3 gives 1.112 * 1.18 ≈ 1.312.
     /// </summary>
     public float upgradeScale(int _level){
         float pow = 1;
@@ -835,9 +834,9 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Same compounding as costScale's lower tiers. Only the growth above 1 is scaled by
-    /// _multiflier. For example, level 2 with multiplier 2 gives (1.125 - 1) * 2 + 1 = 1.25.
+    /// _multiplier. For example, level 2 with multiplier 2 gives (1.125 - 1) * 2 + 1 = 1.25.
     /// </summary>
-    public float levelScale(int _level, float _multiflier = 1){
+    public float levelScale(int _level, float _multiplier = 1){
         float pow = 1;
         for(int k = 1; k < _level; k++){
             float f;
@@ -852,7 +851,7 @@ public class GameManager : MonoBehaviour
             }
             pow *= f;
         }
-        pow = ((pow - 1)* _multiflier) + 1;
+        pow = ((pow - 1)* _multiplier) + 1;
         return pow;
     }
     
@@ -894,10 +893,10 @@ public class GameManager : MonoBehaviour
     
 
     public void showMessagePopup(string _message){
-        StartCoroutine(coshowMessagePopup(_message));
+        StartCoroutine(coShowMessagePopup(_message));
     }
 
-    IEnumerator coshowMessagePopup(string _message){
+    IEnumerator coShowMessagePopup(string _message){
         popupBountyGet.SetActive(true);
         popupBountyGet.transform.SetAsLastSibling();
         txtBountyGet.text = _message;
@@ -933,13 +932,11 @@ public class GameManager : MonoBehaviour
     }
 
     public void showFxVictory(float _bounty){
-        string s = "+ " + numString(_bounty) + LanguageManager.instance.getText(LanguageManager.TEXTKEY.battleScene_fx_bountyGet);
-        txtResultBounty.text = s;
+        txtResultBounty.text = "+ " + numString(_bounty) + LanguageManager.instance.getText(LanguageManager.TEXTKEY.battleScene_fx_bountyGet);
         centerFx.Play("fx_victory",0,0);
     }
     public void showFxOverkill(float _bounty){
-        string s = "+ " + numString(_bounty) + LanguageManager.instance.getText(LanguageManager.TEXTKEY.battleScene_fx_bountyGet);
-        txtResultBounty.text = s;
+        txtResultBounty.text = "+ " + numString(_bounty) + LanguageManager.instance.getText(LanguageManager.TEXTKEY.battleScene_fx_bountyGet);
         centerFx.Play("fx_overkill",0,0);
     }
     public void showFxChance(){
@@ -1338,15 +1335,15 @@ public class GameManager : MonoBehaviour
     /// Credits gems for a completed store purchase. An unknown product id falls back to index 0,
     /// the smallest pack.
     /// </summary>
-    public void buyDia(string _item){
-        int id = 0;
+    public void buyDia(string _productId){
+        int index = 0;
         for(int i = 0; i < shopItems_id.Length; i++){
-            if(shopItems_id[i] == _item){
-                id = i;
+            if(shopItems_id[i] == _productId){
+                index = i;
                 break;
             }
         }
-        player.dia += shopItems_dia[id,0];
+        player.dia += shopItems_dia[index,0];
         player.saveEtc();
         PlayerPrefs.Save();
 
@@ -1363,7 +1360,7 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.Save();
 
         SoundManager.instance.playSFX(SoundManager.SFX.start, false);
-        InduceManager.instance.inducePurchased(shopItems_dia[id,0]);
+        InduceManager.instance.inducePurchased(shopItems_dia[index,0]);
     }
 
     public void onShopBuyBounty(int _item){

@@ -667,58 +667,56 @@ public class LanguageManager : MonoBehaviour
 		
 		// Passing true includes inactive children, so hidden popups are restyled too. If "Canvas"
 		// is missing, Find returns null and this line throws.
-		Text[] temp0 = GameObject.Find("Canvas").GetComponentsInChildren<Text>(true);
+		Text[] labels = GameObject.Find("Canvas").GetComponentsInChildren<Text>(true);
 		
-		for (var i = 0; i < temp0.Length; i++)
+		for (var i = 0; i < labels.Length; i++)
 		{
 			// These labels keep their own font and size.
-			if (temp0[i].name != "creditText" && temp0[i].name != "floatingText" && temp0[i].name != "statRate")
+			if (labels[i].name != "creditText" && labels[i].name != "floatingText" && labels[i].name != "statRate")
 			{
 				// English, Korean and Arabic match none of the branches below, so they get only
 				// the font swap and keep the prefab sizes.
-				temp0[i].font = fonts[(int)language];
+				labels[i].font = fonts[(int)language];
 				
 				if (language == LANGUAGE.Taiwanese)
-					setFontProperties(temp0[i], 1.0f, 0.6f);
+					setFontProperties(labels[i], 1.0f, 0.6f);
 				else if (language == LANGUAGE.German || language == LANGUAGE.French || language == LANGUAGE.Polish || language == LANGUAGE.Spanish)
-					setFontProperties(temp0[i], 0.875f, 1.2f);
+					setFontProperties(labels[i], 0.875f, 1.2f);
 				else if (language == LANGUAGE.Portuguese)
-					setFontProperties(temp0[i], 1.0f, 1.0f);
+					setFontProperties(labels[i], 1.0f, 1.0f);
 				else if (language == LANGUAGE.Russian)
-					setFontProperties(temp0[i], 0.875f, 1.4f);
+					setFontProperties(labels[i], 0.875f, 1.4f);
 				else if (language == LANGUAGE.Thai)
-					setFontProperties(temp0[i], 1.5f, 1.2f, -10f);
+					setFontProperties(labels[i], 1.5f, 1.2f, -10f);
 				else if (language == LANGUAGE.Japanese)
-					setFontProperties(temp0[i], 0.875f, 1.2f);
+					setFontProperties(labels[i], 0.875f, 1.2f);
 			}
 		}
 		
 		// Same restyling as the Canvas loop. Both loops must be kept in step when a language's
 		// scaling changes.
-		temp0 = GameObject.Find("gameManager").GetComponentsInChildren<Text>(true);
+		labels = GameObject.Find("gameManager").GetComponentsInChildren<Text>(true);
 
-		for (var i = 0; i < temp0.Length; i++)
+		for (var i = 0; i < labels.Length; i++)
 		{
-			if (temp0[i].name != "creditText" && temp0[i].name != "floatingText" && temp0[i].name != "statRate")
+			if (labels[i].name != "creditText" && labels[i].name != "floatingText" && labels[i].name != "statRate")
 			{
-				temp0[i].font = fonts[(int)language];
+				labels[i].font = fonts[(int)language];
 
 				if (language == LANGUAGE.Taiwanese)
-					setFontProperties(temp0[i], 1.0f, 0.6f);
+					setFontProperties(labels[i], 1.0f, 0.6f);
 				else if (language == LANGUAGE.German || language == LANGUAGE.French || language == LANGUAGE.Polish || language == LANGUAGE.Spanish)
-					setFontProperties(temp0[i], 0.875f, 1.2f);
+					setFontProperties(labels[i], 0.875f, 1.2f);
 				else if (language == LANGUAGE.Portuguese)
-					setFontProperties(temp0[i], 1.0f, 1.0f);
+					setFontProperties(labels[i], 1.0f, 1.0f);
 				else if (language == LANGUAGE.Russian)
-					setFontProperties(temp0[i], 0.875f, 1.4f);
+					setFontProperties(labels[i], 0.875f, 1.4f);
 				else if (language == LANGUAGE.Thai)
-					setFontProperties(temp0[i], 1.5f, 1.2f, -10f);
+					setFontProperties(labels[i], 1.5f, 1.2f, -10f);
 				else if (language == LANGUAGE.Japanese)
-					setFontProperties(temp0[i], 0.875f, 1.2f);
+					setFontProperties(labels[i], 0.875f, 1.2f);
 			}
 		}
-
-		temp0 = null;
 
         initUiText();
     }
@@ -727,13 +725,13 @@ public class LanguageManager : MonoBehaviour
 	/// Scales the size, auto-size bounds and line spacing, then nudges the label. It is not
 	/// idempotent: calling it twice on the same label compounds the scale and the offset.
 	/// </summary>
-	private void setFontProperties(Text _text, float _size, float _lineSpacing, float _offsetY = 0f)
+	private void setFontProperties(Text _text, float _sizeScale, float _lineSpacingScale, float _offsetY = 0f)
 	{
 		// The cast truncates. For example, size 30 at 0.875 gives 26.25, stored as 26.
-		_text.fontSize = (int)(_text.fontSize * _size);
-		_text.resizeTextMinSize = (int)(_text.resizeTextMinSize * _size);
-		_text.resizeTextMaxSize = (int)(_text.resizeTextMaxSize * _size);
-		_text.lineSpacing *= _lineSpacing;
+		_text.fontSize = (int)(_text.fontSize * _sizeScale);
+		_text.resizeTextMinSize = (int)(_text.resizeTextMinSize * _sizeScale);
+		_text.resizeTextMaxSize = (int)(_text.resizeTextMaxSize * _sizeScale);
+		_text.lineSpacing *= _lineSpacingScale;
 
 		// A fresh offset is set on every call, so a Thai shift of -10 does not carry over to other
 		// languages. Every label still gets its own +(0, -10).
