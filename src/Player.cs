@@ -1184,15 +1184,15 @@ public class Player : MonoBehaviour {
 
 	/// <summary>
 	/// Damage rolls 75–125% and magic 50–150%, scaled by the boss or normal artifacts. A first
-	/// counter always crits for double damage. Armor is ignored for everything except a plain
+	/// counter always crits for double damage. A counter shakes the camera harder than a plain
 	/// attack.
 	/// </summary>
 	void giveDamage(ATTACK_TYPE _attackType) {
 		float _damage      = UnityEngine.Random.Range(damage * 0.75f, damage * 1.25f);
 		float _magicDamage = UnityEngine.Random.Range(magicDamage * 0.5f, magicDamage * 1.5f);
-		bool _ignoredArmor = _attackType != ATTACK_TYPE.attack;
+		bool _isCounter = _attackType != ATTACK_TYPE.attack;
 		bool _critical     = isFirstCounter;
-		bool _reflected    = false;
+		bool _isForced    = false;
 		float _criRate     = criRate;
 
 		if (monster.isBoss) {
@@ -1218,7 +1218,7 @@ public class Player : MonoBehaviour {
 			_magicDamage  *= 1.2f;
 		}
 
-		monster.getHit(_damage, _magicDamage, _ignoredArmor, _critical, _reflected);
+		monster.getHit(_damage, _magicDamage, _isCounter, _critical, _isForced);
 		isFirstCounter = false;
 		// This overrides the timer that the hit state sets right after.
 		stateTimer = _attackType == ATTACK_TYPE.attack ? 0.5f : 0.25f;
@@ -1290,27 +1290,27 @@ public class Player : MonoBehaviour {
 		_damage = Mathf.Round(_damage);
 		// The shown number includes the avoidance buff. The hp actually lost is further divided by
 		// GiantHeart (1 + 0.1 per level). Example: 12 shown at level 2 costs 10 hp.
-		float _bossFaceDmg = _damage;
+		float _shownDamage = _damage;
 
 		// buff : avoidance
 		if (buff == 2) {
-			_bossFaceDmg /= 1.2f;
+			_shownDamage /= 1.2f;
 		}
 
-		float _monsterFaceDmg = _bossFaceDmg;
-		_monsterFaceDmg /= 1f + getArtifactLevel(ARTIFACT.GiantHeart) * 0.1f;
-		hp -= _monsterFaceDmg;
+		float _hpLoss = _shownDamage;
+		_hpLoss /= 1f + getArtifactLevel(ARTIFACT.GiantHeart) * 0.1f;
+		hp -= _hpLoss;
 		hp = Mathf.Max(hp, 0f);
 		updateHpBar();
 
 		// get hit effect
-		ParticleManager.PARTICLE _effect = (ParticleManager.PARTICLE)(hp > 0 ? 0 : 1);
+		ParticleManager.PARTICLE _effect = hp > 0 ? ParticleManager.PARTICLE.hit : ParticleManager.PARTICLE.kill;
 		PM.emit(_posX, _posY, _effect);
 
-		GM.cameraShake((GameManager.SHAKE)(hp > 0 ? 1 : 2));
+		GM.cameraShake(hp > 0 ? GameManager.SHAKE.cameraShake_8 : GameManager.SHAKE.cameraShake_16);
 		SM.playSFX(SoundManager.SFX.critical);
 		sprite.Play("chr_blink", 0, 0f);
-		FM.showFloatingText(GM.numString(_bossFaceDmg), _posX, _posY, 2);
+		FM.showFloatingText(GM.numString(_shownDamage), _posX, _posY, 2);
 		SoundManager.instance.vibrate();
 
 		if (hp > 0) {
@@ -1454,8 +1454,8 @@ public class Player : MonoBehaviour {
 			}
 		}
 
-		// The skill name text key is assumed to be 4 + the SKILL index in the language table.
-		FM.showFloatingText(LanguageManager.instance.getText((LanguageManager.TEXTKEY)(4 + (int)_skillId), LanguageManager.LANGUAGE.English), 0, -60, 1);
+		// The skill names follow the SKILL order in the language table.
+		FM.showFloatingText(LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.skillName_heal + (int)_skillId), LanguageManager.LANGUAGE.English), 0, -60, 1);
 	}
 
 	public void hpRecover(float _healAmount) {

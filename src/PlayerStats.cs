@@ -168,13 +168,12 @@ public class PlayerStats{
 
 	public static PlayerStats stringToObject(string _xmlString){
 		XmlSerializer ser = new XmlSerializer(typeof(PlayerStats));
-		object obj = ser.Deserialize(new StringReader(_xmlString));
-		return (PlayerStats)obj;
+		return (PlayerStats)ser.Deserialize(new StringReader(_xmlString));
 	}
-	public static string objectToString(object _class){
+	public static string objectToString(object _stats){
 		XmlSerializer ser = new XmlSerializer(typeof(PlayerStats));
 		using (StringWriter textWriter = new StringWriter()) {
-			ser.Serialize(textWriter, _class);
+			ser.Serialize(textWriter, _stats);
 			
 			// Removes the namespace declarations from the root element so the stored XML is
 			// shorter; deserializing still works without them.
