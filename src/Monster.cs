@@ -64,9 +64,9 @@ public class Monster : MonoBehaviour
     private int specialHit;
     private int justCount;
     private bool isReadyToCharge;
-    private float _d;
-    private float _px;
-    private float _py;
+    private float hitDamage;
+    private float hitPosX;
+    private float hitPosY;
     private float vineTimer;
     private string _mainTex = "_MainTex";
 
@@ -223,7 +223,7 @@ public class Monster : MonoBehaviour
         fxPosition.y = -fxPositions[monsterId, 1] - 80;
         fx_stunned.transform.localPosition = fxPosition;
 
-        string displayName = Str.New(new string[] { "Lv.", level.ToString(), " ", LanguageManager.instance.getText((LanguageManager.TEXTKEY)(116 + monsterId), LanguageManager.LANGUAGE.none) });
+        string displayName = Str.New(new string[] { "Lv.", level.ToString(), " ", LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.monsterName_beastFlower + monsterId), LanguageManager.LANGUAGE.none) });
         name.text = displayName;
         vineTimer = 0f;
         updateTxtBounty();
@@ -576,16 +576,16 @@ public class Monster : MonoBehaviour
         defense *= 1f - player.getArtifactLevel(Player.ARTIFACT.SteelBreaker) * 0.05f;
         // At least 10% of the raw damage always gets through, plus 1. Example: 50 damage against
         // 60 defense gives max(-10, 5) + 1 = 6.
-        _d = Mathf.Max(_damage - defense, _damage * 0.1f) + 1f;
-        _d += _magicDamage;
+        hitDamage = Mathf.Max(_damage - defense, _damage * 0.1f) + 1f;
+        hitDamage += _magicDamage;
         // Only the very first hit of a fresh spawn, landed while more than 0.65 seconds remain on
         // the timer, is doubled as a Just.
         if (hitCount == 0 && isFirstState && stateTimer > 0.65f) {
             getJust();
-            _d *= 2f;
+            hitDamage *= 2f;
         }
-        _d = Mathf.Round(_d);
-        hp -= _d;
+        hitDamage = Mathf.Round(hitDamage);
+        hp -= hitDamage;
         // hp is clamped to exactly 0, so the hp == 0f checks below reliably detect the killing
         // blow.
         hp = Mathf.Max(hp, 0f);
@@ -603,12 +603,12 @@ public class Monster : MonoBehaviour
             stateTimer += 0.2f;
         }
 
-        ParticleManager.PARTICLE particle = (ParticleManager.PARTICLE)(hp > 0f ? 0 : 1);
-        _px = transform.localPosition.x * 0.5f + 240f;
-        _py = transform.position.y + 40f;
-        PM.emit(_px, _py, particle);
-        GM.cameraShake((GameManager.SHAKE)(hp == 0f || _isFirstCounter ? 2 : _isCounter ? 1 : 0));
-        SM.playSFX((SoundManager.SFX)(_isFirstCounter ? 11 : 10), false);
+        ParticleManager.PARTICLE particle = hp > 0f ? ParticleManager.PARTICLE.hit : ParticleManager.PARTICLE.kill;
+        hitPosX = transform.localPosition.x * 0.5f + 240f;
+        hitPosY = transform.position.y + 40f;
+        PM.emit(hitPosX, hitPosY, particle);
+        GM.cameraShake(hp == 0f || _isFirstCounter ? GameManager.SHAKE.cameraShake_16 : _isCounter ? GameManager.SHAKE.cameraShake_8 : GameManager.SHAKE.cameraShake_4);
+        SM.playSFX(_isFirstCounter ? SoundManager.SFX.critical : SoundManager.SFX.attack, false);
         if (_isFirstCounter || hp == 0f) {
             SoundManager.instance.vibrate();
         }
@@ -636,7 +636,7 @@ public class Monster : MonoBehaviour
 
     public void showHitFx (bool _isCritical) {
         sprite.Play("chr_blink", 0, 0f);
-        FM.showFloatingText(GM.numString(_d), _px, _py, 1, _isCritical);
+        FM.showFloatingText(GM.numString(hitDamage), hitPosX, hitPosY, 1, _isCritical);
     }
 
     /// <summary>
@@ -648,7 +648,7 @@ public class Monster : MonoBehaviour
             return;
         }
         state = STATE.stunned;
-        anim.Play(animClipNames[0], 0, 0f);
+        anim.Play(animClipNames[(int)STATE.idle], 0, 0f);
         stateTimer = _duration;
         fx_tired.SetActive(false);
         fx_stunned.SetActive(true);
@@ -716,12 +716,12 @@ public class Monster : MonoBehaviour
         if (level % 10 == 0) {
             if (GM.lastStage < 122) {
                 // Boss stage 10 maps to reward slot 0, stage 20 to slot 1, and so on.
-                int _l = level / 10 - 1;
-                int _d = GM.rewardDias[_l];
-                if (_d > 0) {
+                int _rewardIndex = level / 10 - 1;
+                int _rewardDia = GM.rewardDias[_rewardIndex];
+                if (_rewardDia > 0) {
                     GM.diaGetPopup.Play("ui_popDiaGet_in", 0, 0f);
-                    GM.diaGetPopupText.text = Str.New(new string[] { "♦ ", _d.ToString(), " Get!!" });
-                    player.dia += _d;
+                    GM.diaGetPopupText.text = Str.New(new string[] { "♦ ", _rewardDia.ToString(), " Get!!" });
+                    player.dia += _rewardDia;
                     player.saveEtc();
                     PlayerPrefs.Save();
                 }
@@ -754,9 +754,9 @@ public class Monster : MonoBehaviour
         level++;
         init(level);
         // regen is a percent of max hp, boosted by 10% per AmuletOfRecovery level.
-        float _r = player.hpMax * player.regen / 100f;
-        _r *= 1f + player.getArtifactLevel(Player.ARTIFACT.AmuletOfRecovery) * 0.1f;
-        player.hpRecover(_r);
+        float _regen = player.hpMax * player.regen / 100f;
+        _regen *= 1f + player.getArtifactLevel(Player.ARTIFACT.AmuletOfRecovery) * 0.1f;
+        player.hpRecover(_regen);
         if (level % 10 == 0) {
             GM.showFxBoss();
         }

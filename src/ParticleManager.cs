@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Battle particles and skill effects. particles, playerFXs and monsterFXs are indexed by the enums
-/// below; Player and Monster cast 0 and 1 to PARTICLE for hit and kill.
+/// below.
 /// </summary>
 public class ParticleManager : MonoBehaviour
 {

@@ -7,8 +7,6 @@ using UnityEngine;
 public class SoundManager : MonoBehaviour
 {
     public enum BGM { intro, title, menu, battle_1, battle_2, boss }
-    // Monster.getHit plays (SFX)10 for a hit and (SFX)11 for a first-counter hit: attack is the
-    // normal strike sound and critical the heavy one, so they take indexes 10 and 11.
     public enum SFX { click, back, cursor, error, start, move, chance, evaded, counter, dead, attack, critical, skill_0, skill_1 }
 
     public static SoundManager instance;
