@@ -301,12 +301,12 @@ public class FacebookManager : MonoBehaviour {
   /// <summary>
   /// 1 means post and 0 means skip. The sound choice follows the same split.
   /// </summary>
-  public void onPostOrNot( int _index )
+  public void onPostOrNot( int _answer )
   {
-    postOrNot = _index;
-    // _index == 1, yes
-    // _index == 0, no
-    SoundManager.instance.playSFX((_index == 1) ? SoundManager.SFX.click : SoundManager.SFX.back);
+    postOrNot = _answer;
+    // _answer == 1, yes
+    // _answer == 0, no
+    SoundManager.instance.playSFX((_answer == 1) ? SoundManager.SFX.click : SoundManager.SFX.back);
   }
 
   void LoginCallback(FBResult result)
@@ -426,14 +426,14 @@ public class FacebookManager : MonoBehaviour {
   public void postAuto( int _dia )
   {
     postDia = _dia;
-    StartCoroutine(askToAUtoPost());
+    StartCoroutine(askToAutoPost());
   }
 
-  IEnumerator askToAUtoPost()
+  IEnumerator askToAutoPost()
   {
     inputAutoPostingPopup.text =
       LanguageManager.instance.getText(LanguageManager.TEXTKEY.popup_sharePurchasing_facebook_message_1) +
-      GameManager.instance.numString((long)postDia) +
+      GameManager.instance.numString(postDia) +
       LanguageManager.instance.getText(LanguageManager.TEXTKEY.popup_sharePurchasing_facebook_message_2) +
       GameManager.instance.snsLink;
 
@@ -525,7 +525,7 @@ public class FacebookManager : MonoBehaviour {
       // granted, while 24 gives 2.9, so 2 is granted. The popup below shows this granted amount.
       int bonusDia = (int)(postDia / 10.0f + 0.5f);
       Player.instance.dia += bonusDia;
-      GameManager.instance.showMessagePopup(Str.New(GameManager.instance.numString((long)bonusDia), LanguageManager.instance.getText(LanguageManager.TEXTKEY.popup_diaGet)));
+      GameManager.instance.showMessagePopup(Str.New(GameManager.instance.numString(bonusDia), LanguageManager.instance.getText(LanguageManager.TEXTKEY.popup_diaGet)));
       Player.instance.saveEtc();
       PlayerPrefs.Save();
 

@@ -23,7 +23,7 @@ public class UpgradeScene : MonoBehaviour
 	/// <summary>
 	/// Level caps by cursorId: 0 damage, 1 health, 2 critical, 3 regen.
 	/// </summary>
-	int[]	intemlevelMaxs = new int[]
+	int[]	itemLevelMaxs = new int[]
 	{	120, 120, 50, 25
 	};
 
@@ -219,10 +219,10 @@ public class UpgradeScene : MonoBehaviour
 
 	public	void	onUpgrade()
 	{
-		if ( cursorId == 0 && GM.itemLevels[0] >= intemlevelMaxs[0]
-			|| cursorId == 1 && GM.itemLevels[1] >= intemlevelMaxs[1]
-			|| cursorId == 2 && GM.itemLevels[2] >= intemlevelMaxs[2]
-			|| cursorId == 3 && GM.itemLevels[3] >= intemlevelMaxs[3]
+		if ( cursorId == 0 && GM.itemLevels[0] >= itemLevelMaxs[0]
+			|| cursorId == 1 && GM.itemLevels[1] >= itemLevelMaxs[1]
+			|| cursorId == 2 && GM.itemLevels[2] >= itemLevelMaxs[2]
+			|| cursorId == 3 && GM.itemLevels[3] >= itemLevelMaxs[3]
 		)
 		{	SM.playSFX( SoundManager.SFX.error, false );
 			return;
@@ -252,17 +252,17 @@ public class UpgradeScene : MonoBehaviour
 
 			updateUpgrade();
 
-			checkUpdateMax();
+			checkUpgradeMax();
 			
 			SM.playSFX( SoundManager.SFX.click, false );
 		}
 		else
-		{	var		fix = needGold - GM.gold;
+		{	var		goldShortfall = needGold - GM.gold;
 			// The missing gold is sold at 10000 per dia, rounded up. A shortfall of 25000 needs 3
 			// dia, and 20000 needs 2.
-			int		amountDiaToBuy = (int)(fix / 10000) + ( (fix % 10000) > 0 ? 1 : 0 );
+			int		amountDiaToBuy = (int)(goldShortfall / 10000) + ( (goldShortfall % 10000) > 0 ? 1 : 0 );
 
-			GM.showDiaPayPopup( amountDiaToBuy, fix, needGold, 0 );
+			GM.showDiaPayPopup( amountDiaToBuy, goldShortfall, needGold, 0 );
 			SM.playSFX( SoundManager.SFX.error, false );
 		}
 	}
@@ -373,14 +373,10 @@ public class UpgradeScene : MonoBehaviour
 
 	void	updateBtnStart()
 	{
-		string	text;
-
-		text = LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgradeScene_button_battle_0 );
-		txtBtnBattle.text = text;
+		txtBtnBattle.text = LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgradeScene_button_battle_0 );
 
 
-		text = LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgradeScene_button_battle_1 ) + GM.getSectionFirstStage( GM.lastStage );
-		txtBtnBattle_sub.text = text;
+		txtBtnBattle_sub.text = LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgradeScene_button_battle_1 ) + GM.getSectionFirstStage( GM.lastStage );
 	}
 
 	void	updateRates()
@@ -409,8 +405,8 @@ public class UpgradeScene : MonoBehaviour
 				Str.add( LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgradeScene_item_damage ), " lv.", GM.itemLevels[cursorId].ToString() );
 				Str.add( "\n ", LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgrade_detail_damage ) );
 				Str.add( "\n\n ", GM.numString( player.damage ) );
-				Str.add( " -> ", GM.itemLevels[0] < intemlevelMaxs[0] ? GM.numString( player.baseDamage * mult * player.upgradeDamage ) : " max" );
-				if ( GM.itemLevels[0] < intemlevelMaxs[0] )
+				Str.add( " -> ", GM.itemLevels[0] < itemLevelMaxs[0] ? GM.numString( player.baseDamage * mult * player.upgradeDamage ) : " max" );
+				if ( GM.itemLevels[0] < itemLevelMaxs[0] )
 				{	Str.add(
 						"\n\n ",
 						GM.numString( itemPrices[0] * priceRate ),
@@ -424,8 +420,8 @@ public class UpgradeScene : MonoBehaviour
 				Str.add( LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgradeScene_item_health ), " lv.", GM.itemLevels[cursorId].ToString() );
 				Str.add( "\n ", LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgrade_detail_hp ) );
 				Str.add( "\n\n ", GM.numString( player.hpMax ) );
-				Str.add( " -> ", GM.itemLevels[1] < intemlevelMaxs[1] ? GM.numString( player.baseHp * mult * player.upgradeHp ) : " max" );
-				if ( GM.itemLevels[1] < intemlevelMaxs[1] )
+				Str.add( " -> ", GM.itemLevels[1] < itemLevelMaxs[1] ? GM.numString( player.baseHp * mult * player.upgradeHp ) : " max" );
+				if ( GM.itemLevels[1] < itemLevelMaxs[1] )
 				{	Str.add(
 						"\n\n ",
 						GM.numString( itemPrices[1] * priceRate ),
@@ -440,7 +436,7 @@ public class UpgradeScene : MonoBehaviour
 				Str.add( "\n ", LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgrade_detail_critical ) );
 				// Shown truncated to one decimal, so 12.37 becomes 12.3.
 				Str.add( "\n\n ", ( (int)(player.criRate*10) / 10f).ToString() );
-				if ( GM.itemLevels[2] < intemlevelMaxs[2] )
+				if ( GM.itemLevels[2] < itemLevelMaxs[2] )
 				{	Str.add( " -> ",
 						( (int)( (player.criRate + player.upgradeCriRate)*10 )/10f ).ToString()
 					);
@@ -456,7 +452,7 @@ public class UpgradeScene : MonoBehaviour
 				Str.add( LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgradeScene_item_regen ), " lv.", GM.itemLevels[cursorId].ToString() );
 				Str.add( "\n ", LanguageManager.instance.getText( LanguageManager.TEXTKEY.upgrade_detail_regen ) );
 				Str.add( "\n\n ", ( (int)(player.regen*10) / 10f ).ToString() );
-				if ( GM.itemLevels[3] < intemlevelMaxs[3] )
+				if ( GM.itemLevels[3] < itemLevelMaxs[3] )
 				{	Str.add( " -> ",
 						( (int)( (player.regen + player.upgradeRegen*2) *10)/10f ).ToString()
 					);
@@ -482,10 +478,10 @@ public class UpgradeScene : MonoBehaviour
 	{
 		// The button is disabled at the cap or when gold falls short, using the same price as
 		// onUpgrade.
-		if ( cursorId == 0 && GM.itemLevels[0] >= intemlevelMaxs[0]
-			|| cursorId == 1 && GM.itemLevels[1] >= intemlevelMaxs[1]
-			|| cursorId == 2 && GM.itemLevels[2] >= intemlevelMaxs[2]
-			|| cursorId == 3 && GM.itemLevels[3] >= intemlevelMaxs[3]
+		if ( cursorId == 0 && GM.itemLevels[0] >= itemLevelMaxs[0]
+			|| cursorId == 1 && GM.itemLevels[1] >= itemLevelMaxs[1]
+			|| cursorId == 2 && GM.itemLevels[2] >= itemLevelMaxs[2]
+			|| cursorId == 3 && GM.itemLevels[3] >= itemLevelMaxs[3]
 		)
 		{	btnUpgrade.SetTrigger("Disabled");
 
@@ -534,7 +530,7 @@ public class UpgradeScene : MonoBehaviour
 	/// <summary>
 	/// The achievement needs 100/100/50/25. The first two are below their 120 caps.
 	/// </summary>
-	void	checkUpdateMax()
+	void	checkUpgradeMax()
 	{	if	(	GM.itemLevels[0] >= 100 &&
 				GM.itemLevels[1] >= 100 &&
 				GM.itemLevels[2] >= 50 &&
