@@ -32,28 +32,28 @@ public class ArtifactScene : MonoBehaviour {
 	float scrollDelayAfter = 0.125f;
 	int numOfItemShown = 5;
 
-	Rect thumnailOffset;
-	Vector3 tempVector3;
-	Text tempText;
+	Rect thumbnailOffset;
+	Vector3 itemPosition;
+	Text itemLabel;
 	Vector3 itemsOffset;
 
 	void Awake(){
 		instance = this;
 		anim = GetComponent<Animation>();
 
-		thumnailOffset = thumnail.uvRect;
+		thumbnailOffset = thumnail.uvRect;
 		
 		// Buttons sit at x = -140 and are spaced 70 units apart going down: slot 0 at y -45, slot
 		// 1 at -115, slot 2 at -185.
-		tempVector3 = new Vector3(-140, 0, 0);
+		itemPosition = new Vector3(-140, 0, 0);
 
 		btnItems = new Animator[Player.artifactSlotMax];
 		trnItems = new Transform[Player.artifactSlotMax];	
 		for(int i=0;i<Player.artifactSlotMax;i++){
 			btnItems[i] = Instantiate(btnItemPrefab).GetComponent<Animator>();
 			btnItems[i].transform.SetParent(items);
-			tempVector3.y = -45-70*i;
-			btnItems[i].transform.localPosition = tempVector3;
+			itemPosition.y = -45-70*i;
+			btnItems[i].transform.localPosition = itemPosition;
 			btnItems[i].name = "btnItem_"+i;
 			// Each button reports its slot index back to onItem through ListItem.
 			btnItems[i].GetComponent<ListItem>().index = i;
@@ -74,8 +74,8 @@ public class ArtifactScene : MonoBehaviour {
 		player = Player.instance;
 
 		for(int i=0;i<Player.artifactSlotMax;i++){
-			tempText = btnItems[i].GetComponentInChildren<Text>();
-			tempText.text = string.Empty;
+			itemLabel = btnItems[i].GetComponentInChildren<Text>();
+			itemLabel.text = string.Empty;
 		}
 
 		itemsOffset = new Vector3(0, 170, 0);
@@ -105,21 +105,21 @@ public class ArtifactScene : MonoBehaviour {
 		// least 60. Three slots give 200 and zero slots give 60.
 		trnItems[0].parent.GetComponent<RectTransform>().sizeDelta = new Vector2(280, Mathf.Max(player.artifactSlot * 70 - 10, 60));
 		for(int i=0;i<Player.artifactSlotMax;i++){
-			tempVector3.y = -45-70*i;
-			trnItems[i].localPosition = tempVector3;
+			itemPosition.y = -45-70*i;
+			trnItems[i].localPosition = itemPosition;
 		}
 	}
 
 	public void updateItemsName(){
 		for(int i=0;i<Player.artifactSlotMax;i++){
-			tempText = trnItems[i].GetComponentInChildren<Text>();
+			itemLabel = trnItems[i].GetComponentInChildren<Text>();
 			// An empty slot shows no name.
 			if(player.artifacts[i] == Player.ARTIFACT.none){
-				tempText.text = string.Empty;
+				itemLabel.text = string.Empty;
 			}else{
-				// Name keys follow artifact_none in the same order as the ARTIFACT enum, so the
-				// enum value serves as an offset from that key.
-				tempText.text = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.artifact_apostlesSword+(int)player.artifacts[i]));
+				// Name keys start at artifact_apostlesSword in the same order as the ARTIFACT enum,
+				// so the enum value serves as an offset from that key.
+				itemLabel.text = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.artifact_apostlesSword+(int)player.artifacts[i]));
 			}
 		}
 	}
@@ -150,14 +150,14 @@ public class ArtifactScene : MonoBehaviour {
 		if(player.artifacts[cursorId] == Player.ARTIFACT.none){
 			Str.add(LanguageManager.instance.getText(LanguageManager.TEXTKEY.artifactScene_getArtifact));
 		}else{
-			// Description keys are found the same way, as an offset from artifact_portionStone.
+			// Description keys are found the same way, as an offset from artifact_detail_apostlesSword.
 			Str.add(LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.artifact_detail_apostlesSword+(int)player.artifacts[cursorId])));
 			Str.add(LanguageManager.instance.getText(LanguageManager.TEXTKEY.artifactScene_level));
 
-			int _temp = player.artifactLevels[cursorId];
+			int _level = player.artifactLevels[cursorId];
 			// Level 10 and above is shown as "max".
-			if(_temp<10){
-				Str.add(_temp.ToString());
+			if(_level<10){
+				Str.add(_level.ToString());
 			}else{
 				Str.add("max");
 			}
@@ -165,10 +165,10 @@ public class ArtifactScene : MonoBehaviour {
 
 		detail.text = Str.get();
 
-		updateThumnail();
+		updateThumbnail();
 		updateItemsName();
 	}
-	void updateThumnail(){
+	void updateThumbnail(){
 		if(player.artifacts[cursorId] == Player.ARTIFACT.none){
 			thumnail.gameObject.SetActive(false);
 		}else{
@@ -176,8 +176,8 @@ public class ArtifactScene : MonoBehaviour {
 			// The thumbnail atlas is a horizontal strip with one cell per artifact, so the enum
 			// value times the cell width picks the cell; the value 3 shifts uvRect x by three
 			// widths.
-			thumnailOffset.x = (int)player.artifacts[cursorId] * thumnailOffset.width;
-			thumnail.uvRect = thumnailOffset;
+			thumbnailOffset.x = (int)player.artifacts[cursorId] * thumbnailOffset.width;
+			thumnail.uvRect = thumbnailOffset;
 		}
 	}
 

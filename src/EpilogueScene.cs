@@ -26,7 +26,7 @@ public class EpilogueScene : MonoBehaviour {
 	/// wait before typing starts, wait before the button appears.
 	/// </summary>
 	float[][] typeDelays = new float[][]{new float[]{0.1f, 0.1f, 0.5f, 1, 2, 1}};
-	float _t;
+	float typeDelay;
 
 	void Awake(){
 		instance = this;
@@ -74,47 +74,47 @@ public class EpilogueScene : MonoBehaviour {
 
 		Str.clear();
 
-		int _d = 0;
+		int _delaySet = 0;
 
-		yield return new WaitForSeconds(typeDelays[_d][4]);
+		yield return new WaitForSeconds(typeDelays[_delaySet][4]);
 
-		// Each hero's letter key is an offset from epilogue_first by playerId.
+		// Each hero's letter key is an offset from epilogue_script_newbie by playerId.
 		letterString = LanguageManager.instance.getText(LanguageManager.TEXTKEY.epilogue_script_newbie+Player.instance.playerId);
 		for(int i=0;i<letterString.Length;i++){
-			var _l = letterString[i].ToString();
+			var _letter = letterString[i].ToString();
 			// An @ in the text stands for a line break, and the switch below waits as for one.
-			if(_l == "@"){
+			if(_letter == "@"){
 				Str.add("\n");
 			}else{
-				Str.add(_l);
+				Str.add(_letter);
 			}
 			letters[_id].text = Str.get();
 
 			checkInput();
 
-			switch(_l == "@" ? "\n" : _l){
+			switch(_letter == "@" ? "\n" : _letter){
 				case "\n":
-					_t = typeDelays[_d][3]; break;
+					typeDelay = typeDelays[_delaySet][3]; break;
 				case ",": 
-					_t = typeDelays[_d][2]; break;
+					typeDelay = typeDelays[_delaySet][2]; break;
 				case ".": 
-					_t = typeDelays[_d][2]; break;
+					typeDelay = typeDelays[_delaySet][2]; break;
 				case " ":
-					_t = typeDelays[_d][1]; break;
+					typeDelay = typeDelays[_delaySet][1]; break;
 				default:
-					_t = typeDelays[_d][0]; break;
+					typeDelay = typeDelays[_delaySet][0]; break;
 			}
 
 			// While the button is held, each wait drops to 30 percent.
-			_t *= isHold_start ? 0.3f : 1;
-			yield return new WaitForSeconds(_t);
+			typeDelay *= isHold_start ? 0.3f : 1;
+			yield return new WaitForSeconds(typeDelay);
 		}
 
 		checkInput();
 
-		_t = typeDelays[_d][5];
-		_t *= isHold_start ? 0.3f : 1;
-		yield return new WaitForSeconds(_t);
+		typeDelay = typeDelays[_delaySet][5];
+		typeDelay *= isHold_start ? 0.3f : 1;
+		yield return new WaitForSeconds(typeDelay);
 
 		btnStart.gameObject.SetActive(true);
 	}
@@ -124,20 +124,20 @@ public class EpilogueScene : MonoBehaviour {
 
 		Str.clear();
 
-		int _d = 0;
+		int _delaySet = 0;
 
-		yield return new WaitForSeconds(typeDelays[_d][4] * (isHold_start ? 0.2f : 1));
+		yield return new WaitForSeconds(typeDelays[_delaySet][4] * (isHold_start ? 0.2f : 1));
 		
 		letterString = LanguageManager.instance.getText(LanguageManager.TEXTKEY.epilogue_script_newbie+Player.instance.playerId);
 		letters[_id].text = letterString;
 
-		yield return new WaitForSeconds(typeDelays[_d][5] * (isHold_start ? 0.2f : 1));
+		yield return new WaitForSeconds(typeDelays[_delaySet][5] * (isHold_start ? 0.2f : 1));
 
 		checkInput();
 
-		_t = typeDelays[_d][5];
-		_t *= isHold_start ? 0.3f : 1;
-		yield return new WaitForSeconds(_t);
+		typeDelay = typeDelays[_delaySet][5];
+		typeDelay *= isHold_start ? 0.3f : 1;
+		yield return new WaitForSeconds(typeDelay);
 
 		btnStart.gameObject.SetActive(true);
 	}

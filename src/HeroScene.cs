@@ -27,17 +27,17 @@ public class HeroScene : MonoBehaviour
 	public GameObject btnItemPrefab;
 	Button[] btnItems;
 
-	Vector3 tempVector3;
-	Text tempText;
+	Vector3 rowPosition;
+	Text rowLabel;
 
 	Vector3 itemsOffset;
-	Rect thumnailOffset;
+	Rect thumbnailOffset;
 
 	bool isPressed_item;
-	bool isPressed_selcet;
+	bool isPressed_select;
 	bool isPressed_artifact;
 	bool isPressed_back;
-	bool isPressed_selcet_cheat;
+	bool isPressed_select_cheat;
 
 	float scrollTimer;
 	float scrollDelayFirst = 0.4f;
@@ -47,7 +47,7 @@ public class HeroScene : MonoBehaviour
 	int cursorPosition;
 	Vector3 itemsPosition;
 
-	Color _thumnailColor = new Color(1, 1, 1, 1f);
+	Color thumbnailColor = new Color(1, 1, 1, 1f);
 
 	void Awake ()
 	{
@@ -57,9 +57,9 @@ public class HeroScene : MonoBehaviour
 
 		// The starting uvRect is kept so its height can be reused as the strip height of one hero
 		// in the thumbnail sheet.
-		thumnailOffset = thumnail.uvRect;
+		thumbnailOffset = thumnail.uvRect;
 
-		tempVector3 = new Vector3(-140, 0, 0);
+		rowPosition = new Vector3(-140, 0, 0);
 
 		// The row count of 16 is fixed here and must match the hero count used by
 		// player.isUnlockeds, unlockStages and saveStats, which are indexed by the same row index.
@@ -68,11 +68,11 @@ public class HeroScene : MonoBehaviour
 		// so the content height 1060+50 covers it.
 		items.GetComponent<RectTransform>().sizeDelta = new Vector2(280, 1060+50);
 
-		for (int i=0; i<16; i++){
+		for (int i=0; i<btnItems.Length; i++){
 			btnItems[i] = Instantiate(btnItemPrefab).GetComponent<Button>();
 			btnItems[i].transform.SetParent(items);
-			tempVector3.y = -45 - i*70;
-			btnItems[i].transform.localPosition = tempVector3;
+			rowPosition.y = -45 - i*70;
+			btnItems[i].transform.localPosition = rowPosition;
 			btnItems[i].name = "btnItem_" + i;
 
 			// Each row reports its index back through ListItem.onClick, so the row index is the
@@ -122,7 +122,7 @@ public class HeroScene : MonoBehaviour
 
 	void OnEnable ()
 	{
-		updateThumnail();
+		updateThumbnail();
 	}
 
 	void Update ()
@@ -167,15 +167,12 @@ public class HeroScene : MonoBehaviour
 
 	public void updateResource ()
 	{
-		string _temp;
-		_temp = "♦ " + GM.numString(player.dia);
-		resource_dia.text = _temp;
+		resource_dia.text = "♦ " + GM.numString(player.dia);
 
 		if(player.isPurchasedUnlimitedHearts)
-			_temp = "♥ " + LanguageManager.instance.getText(LanguageManager.TEXTKEY.popup_shop_unlimited);
+			resource_heart.text = "♥ " + LanguageManager.instance.getText(LanguageManager.TEXTKEY.popup_shop_unlimited);
 		else
-			_temp = "♥ " + GM.numString(player.heart) + "/9";
-		resource_heart.text = _temp;
+			resource_heart.text = "♥ " + GM.numString(player.heart) + "/9";
 	}
 
 	public void updateResourceTimer (string _timer)
@@ -261,16 +258,16 @@ public class HeroScene : MonoBehaviour
 			isPressed_back = true;
 
 		if (Input.GetKeyDown(KeyCode.W))
-			isPressed_selcet_cheat = true;
+			isPressed_select_cheat = true;
 	}
 
 	void clearInput ()
 	{
 		isPressed_item = false;
-		isPressed_selcet = false;
+		isPressed_select = false;
 		isPressed_artifact = false;
 		isPressed_back = false;
-		isPressed_selcet_cheat = false;
+		isPressed_select_cheat = false;
 	}
 
 	void updateBtnSelect ()
@@ -285,22 +282,19 @@ public class HeroScene : MonoBehaviour
 
 	void updateBtnArtifact ()
 	{
-		string _str;
-		_str = LanguageManager.instance.getText(LanguageManager.TEXTKEY.heroScene_button_artifact);
-		txtBtnArtifact.text = _str;
+		txtBtnArtifact.text = LanguageManager.instance.getText(LanguageManager.TEXTKEY.heroScene_button_artifact);
 
-		_str = getArtifactCount().ToString() + " / " + Player.artifactCount.ToString();
-		txtBtnArtifact_sub.text = _str;
+		txtBtnArtifact_sub.text = getArtifactCount().ToString() + " / " + Player.artifactCount.ToString();
 	}
 
 	public void updateDetail ()
 	{
 		Str.clear();
-		// Hero names are consecutive text keys starting at hero_name_00, offset by hero id.
+		// Hero names are consecutive text keys starting at className_newbie, offset by hero id.
 		Str.add(LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.className_newbie + cursorId)));
 		Str.add("\n" + LanguageManager.instance.getText(LanguageManager.TEXTKEY.hero_detail_skill));
-		// Skill names start one key after skill_none, so the skill enum value is added to
-		// skill_none+1.
+		// Skill names follow the SKILL order, so the skill enum value is added to
+		// skillName_heal.
 		Str.add(LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.skillName_heal + (int)player.skill_1)));
 		if(player.skill_2 == Player.SKILL.none)
 			{}
@@ -341,15 +335,15 @@ public class HeroScene : MonoBehaviour
 
 		detail.text = Str.get();
 
-		updateThumnail();
+		updateThumbnail();
 	}
 
-	void updateThumnail ()
+	void updateThumbnail ()
 	{
 		// Picks the hero's band counting from the top of the texture: with height 1/16, hero 0
 		// gives y = 1 - 1/16 = 0.9375.
-		thumnailOffset.y = 1 - (cursorId+1) * thumnailOffset.height;
-		thumnail.uvRect = thumnailOffset;
+		thumbnailOffset.y = 1 - (cursorId+1) * thumbnailOffset.height;
+		thumnail.uvRect = thumbnailOffset;
 
 		// OnEnable can run before Start has set player, so only the UV is updated until player
 		// data exists.
@@ -359,17 +353,17 @@ public class HeroScene : MonoBehaviour
 			return;
 
 		if(player.isUnlockeds[cursorId])
-			{_thumnailColor.a = 1;}				
+			{thumbnailColor.a = 1;}				
 		else
-			{_thumnailColor.a = 0.33f;}				
+			{thumbnailColor.a = 0.33f;}				
 
-		thumnail.color = _thumnailColor;
+		thumnail.color = thumbnailColor;
 	}
 
 	void updateItemNames ()
 	{
 		for (int i=0; i<btnItems.Length; i++){
-			tempText = btnItems[i].GetComponentInChildren<Text>();
+			rowLabel = btnItems[i].GetComponentInChildren<Text>();
 
 			// Marks a hero with "!" when it is unlocked, all four stat levels still total 4 and it
 			// has no saved gold.
@@ -380,10 +374,10 @@ public class HeroScene : MonoBehaviour
 					player.saveStats[i].gold == 0 && 
 					player.isUnlockeds[i])
 			{
-				tempText.text = "! " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.className_newbie+i));
+				rowLabel.text = "! " + LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.className_newbie+i));
 			}
 			else
-				tempText.text = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.className_newbie+i));
+				rowLabel.text = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.className_newbie+i));
 		}		
 	}
 

@@ -22,7 +22,7 @@ public class IntroScene : MonoBehaviour
 	string letterString;
 
 	int page;
-	float _t;
+	float typeDelay;
 	[HideInInspector] public Animation anim;
 
 	bool isPressed_start;
@@ -75,56 +75,56 @@ public class IntroScene : MonoBehaviour
 		letters[_id].gameObject.SetActive(true);
 		letters[_id].text = string.Empty;
 		Str.clear();
-		int _d = 0;
+		int _delaySet = 0;
 
-		yield return new WaitForSeconds(typeDelays[_d][4] * (isHold_start? 0.2f:1));
+		yield return new WaitForSeconds(typeDelays[_delaySet][4] * (isHold_start? 0.2f:1));
 
 		letterString = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.intro_script_0+page));
 
 		for (int i = 0; i < letterString.Length; i++){ 
-			string _l = letterString[i].ToString();
+			string _letter = letterString[i].ToString();
 
 			// "@" in the intro text stands for a line break.
-			if(_l == "@")
+			if(_letter == "@")
 				Str.add("\n");
 			else
-				Str.add(_l);
+				Str.add(_letter);
 
 			letters[_id].text = Str.get();
 			// Input is polled inside the coroutine so holding the mouse speeds up typing mid-page.
 			checkInput();
 
-			switch(_l == "@" ? "\n" : _l)
+			switch(_letter == "@" ? "\n" : _letter)
 			{
 			case "\n":
-				_t = typeDelays[_d][3];
+				typeDelay = typeDelays[_delaySet][3];
 				break;
 			
 			case ",":
-				_t = typeDelays[_d][2];
+				typeDelay = typeDelays[_delaySet][2];
 				break;
 
 			case ".":
-				_t = typeDelays[_d][2];
+				typeDelay = typeDelays[_delaySet][2];
 				break;
 
 			case " ":
-				_t = typeDelays[_d][1];
+				typeDelay = typeDelays[_delaySet][1];
 				break;
 
 			default:
-				_t = typeDelays[_d][0];
+				typeDelay = typeDelays[_delaySet][0];
 				break;
 			}
 
 			// Holding the mouse cuts each character delay to 30% and the page pauses to 20%, e.g.
 			// 0.1s becomes 0.03s.
-			_t *= isHold_start? 0.3f:1;
+			typeDelay *= isHold_start? 0.3f:1;
 
-			yield return new WaitForSeconds(_t);
+			yield return new WaitForSeconds(typeDelay);
 		}
 
-		yield return new WaitForSeconds(typeDelays[_d][5] * (isHold_start? 0.2f:1));
+		yield return new WaitForSeconds(typeDelays[_delaySet][5] * (isHold_start? 0.2f:1));
 
 		// Each page chains the next through showContents; after page 3 the game moves on to begin.
 		if(page < 3){
@@ -140,14 +140,14 @@ public class IntroScene : MonoBehaviour
 		letters[_id].gameObject.SetActive(true);
 		letters[_id].text = string.Empty;
 		Str.clear();
-		int _d = 0;
+		int _delaySet = 0;
 
-		yield return new WaitForSeconds(typeDelays[_d][4] * (isHold_start? 0.2f:1));
+		yield return new WaitForSeconds(typeDelays[_delaySet][4] * (isHold_start? 0.2f:1));
 
 		letterString = LanguageManager.instance.getText((LanguageManager.TEXTKEY)((int)LanguageManager.TEXTKEY.intro_script_0+page));
 		letters[_id].text = letterString;
 
-		yield return new WaitForSeconds(typeDelays[_d][5] * (isHold_start? 0.2f:1));
+		yield return new WaitForSeconds(typeDelays[_delaySet][5] * (isHold_start? 0.2f:1));
 
 		if(page < 3){
 			page += 1;
