@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class FloatingText : MonoBehaviour
 {
 
-    private Text[] text; 
+    private Text[] texts; 
     private float timer;
     
     public Color color_1;
@@ -12,20 +12,20 @@ public class FloatingText : MonoBehaviour
     public Color color_3;
     
     Vector3 position;
-    private Vector3 scale_1;
-    private Vector3 scale_2;
+    private Vector3 normalScale;
+    private Vector3 criticalScale;
     
     void Awake()
     {
-        text = GetComponentsInChildren<Text>();
+        texts = GetComponentsInChildren<Text>();
         position = new Vector3(0,0,0);
-        scale_1 = new Vector3(1,1,1);
-        scale_2 = new Vector3(1.5F,1.5F,1);
+        normalScale = new Vector3(1,1,1);
+        criticalScale = new Vector3(1.5F,1.5F,1);
         timer = 0;
         
-        for(int i = 0;i<text.Length;i++)
+        for(int i = 0;i<texts.Length;i++)
         {
-            text[i].color = color_3;   
+            texts[i].color = color_3;   
         }
         
 
@@ -57,23 +57,23 @@ public class FloatingText : MonoBehaviour
     public void show(string _text, float _x, float _y,int _color, bool _isCritical)
     {  
         
-        // Activating first runs Awake on first use, which fills text before the loops below read
+        // Activating first runs Awake on first use, which fills texts before the loops below read
         // it.
         gameObject.SetActive(true);
         
-        for(int i = 0;i<text.Length;i++)
+        for(int i = 0;i<texts.Length;i++)
         {
-            text[i].text = _text;   
+            texts[i].text = _text;   
         }
         
         // Only the last Text found gets color_1 or color_2; the others keep color_3 from Awake.
-        text[text.Length-1].color = (_color == 1 ? color_1 : color_2);   
+        texts[texts.Length-1].color = (_color == 1 ? color_1 : color_2);   
         
         position.x = _x;
         position.y = _y;
         
         transform.localPosition = position;
-        transform.localScale = (_isCritical ? scale_2 : scale_1);
+        transform.localScale = (_isCritical ? criticalScale : normalScale);
         // Lasts 0.75 s; at 320 units/s in Update the text rises 240 units before it hides itself.
         timer = 0.75f;
     }

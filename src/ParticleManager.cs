@@ -28,7 +28,7 @@ public class ParticleManager : MonoBehaviour
     }
 
     /// <summary>Plays a particle that sits on the player until stopParticle.</summary>
-    public void emit_attatched(PARTICLE _particle){
+    public void emit_attached(PARTICLE _particle){
         particles[(int)_particle].Play();
     }
 

@@ -1356,7 +1356,7 @@ public class Player : MonoBehaviour {
 			// newbie.skill_1 = heal
 			case SKILL.heal: {
 				hpRecover(hpMax * 0.3f * (1f + getArtifactLevel(ARTIFACT.RingOfHoly) * 0.1f));
-				PM.emit_attatched(ParticleManager.PARTICLE.heal);
+				PM.emit_attached(ParticleManager.PARTICLE.heal);
 				SM.playSFX(SoundManager.SFX.skill_0);
 				break;
 			}
@@ -1364,7 +1364,7 @@ public class Player : MonoBehaviour {
 			// priest.skill_2 = healingAura
 			case SKILL.healingAura: {
 				StartCoroutine(skill_healingAura());
-				PM.emit_attatched(ParticleManager.PARTICLE.healingAura);
+				PM.emit_attached(ParticleManager.PARTICLE.healingAura);
 				SM.playSFX(SoundManager.SFX.skill_0);
 				break;
 			}
@@ -1388,7 +1388,7 @@ public class Player : MonoBehaviour {
 			// hunter.skill_2, thief.skill_1
 			case SKILL.bleeding: {
 				StartCoroutine(skill_bleeding());
-				PM.emit_attatched(ParticleManager.PARTICLE.bleeding);
+				PM.emit_attached(ParticleManager.PARTICLE.bleeding);
 				SM.playSFX(SoundManager.SFX.skill_1);
 				break;
 			}
@@ -1396,7 +1396,7 @@ public class Player : MonoBehaviour {
 			// darkMage.skill_1, necromancer.skill_1, warChief.skill_1
 			case SKILL.poison: {
 				StartCoroutine(skill_bleeding());
-				PM.emit_attatched(ParticleManager.PARTICLE.poison);
+				PM.emit_attached(ParticleManager.PARTICLE.poison);
 				SM.playSFX(SoundManager.SFX.skill_1);
 				break;
 			}

@@ -57,8 +57,7 @@ public sealed class Play
 	public void key (KeyCode _key) { Host.pressKey(_key); Host.frame(frame); }
 	public void tap (string _target, string _method, object _arg = null)
 	{
-		string r = Scene.tap(_target, _method, _arg?.ToString());
-		Assert.StartsWith("tapped", r);
+		Assert.StartsWith("tapped", Scene.tap(_target, _method, _arg?.ToString()));
 		Host.frame(frame);
 	}
 
