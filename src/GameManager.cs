@@ -1245,10 +1245,10 @@ public class GameManager : MonoBehaviour
             if(state == STATE.selectHero || state == STATE.upgrade || state == STATE.result){
                 // Reduces the time-to-full to the part left on the current heart. For example,
                 // 1650 becomes 1650 % 600 = 450, which displays as 7:30. The seconds digit comes
-                // from timeToFull % 60, which matches _t % 60 only because 600 is a multiple of
-                // 60.
-                long _t = timeToFull % (long)_heartChargeSec;
-                _strTimeToFull = (_t / 60).ToString() + ":" + (_t % 60 < 10 ? "0" : string.Empty) + (timeToFull % 60).ToString();
+                // from timeToFull % 60, which matches _heartTimeLeft % 60 only because 600 is a
+                // multiple of 60.
+                long _heartTimeLeft = timeToFull % (long)_heartChargeSec;
+                _strTimeToFull = (_heartTimeLeft / 60).ToString() + ":" + (_heartTimeLeft % 60 < 10 ? "0" : string.Empty) + (timeToFull % 60).ToString();
                 if(state == STATE.selectHero){
                     HeroScene.instance.updateResourceTimer(_strTimeToFull);
                 }else if(state == STATE.upgrade){
