@@ -82,7 +82,7 @@ public class BattleTests
 		Assert.Equal(999, p.player.heart);
 		Assert.Contains("♪ battle_1", p.screen);
 		Assert.Same(p.GM.bg_sprites[2], p.GM.bg_next.sprite);
-		// the music the stage flow asks for (issue 3)
+		// the music the stage flow asks for
 		foreach (var (stage, music) in new[] { (10, "boss"), (11, "battle_2"), (1, "battle_1"), (9, "battle_1"), (15, "battle_2"), (19, "battle_2"), (20, "boss"), (21, "battle_1") }) {
 			p.GM.updateBattleBGM(stage);
 			Assert.Contains("♪ " + music + "\n", p.screen);
@@ -123,7 +123,7 @@ public class BattleTests
 		p.key(KeyCode.Q);
 		Assert.Equal((Monster.STATE.stunned, Player.STATE.firstCounter), (monster.state, pl.state));
 		Assert.Equal("counter", p.lastSound);
-		// a dodged special that fills the meter leaves the monster missed (issue 17)
+		// a dodged special that fills the meter leaves the monster missed
 		typeof(Monster).GetField("missPoint", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(monster, 100);
 		pl.setState(Player.STATE.down);
 		monster.setState(Monster.STATE.specialAttack_up);

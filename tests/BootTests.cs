@@ -23,7 +23,7 @@ public class BootTests
 		return p;
 	}
 
-	// ================ job 1: boot
+	// ================ boot
 
 	[Fact]
 	public void bootShowsTheLogoTypesTheIntroAndEscapeSkipsToTheTitleSplash ()
@@ -68,7 +68,7 @@ public class BootTests
 		p.until(() => p.GM.state == GameManager.STATE.title, 10);
 	}
 
-	// ================ job 2: title
+	// ================ title
 
 	[Fact]
 	public void escapeOnTheTitleQuitsAndStartOpensHeroSelect ()
@@ -106,7 +106,7 @@ public class BootTests
 		p.until(() => p.GM.state == GameManager.STATE.title, 5);
 	}
 
-	// ================ job 20: languages
+	// ================ languages
 
 	[Fact]
 	public void theDeviceLanguagePicksTheTableFontAndSize ()
@@ -117,7 +117,7 @@ public class BootTests
 		var label = get<Text>(LM.instance, "ui_logo_start");
 		Assert.Same(get<Font[]>(LM.instance, "fonts")[5], label.font);
 		Assert.Equal((int)(14 * 0.875f), label.fontSize);
-		// the boss artifacts' French descriptions (issue 17)
+		// the boss artifacts' French descriptions
 		Assert.Equal("Inflige plus dégâts aux boss.", LM.instance.getText(LM.TEXTKEY.artifact_detail_wizardsSword, LM.LANGUAGE.French));
 		Assert.EndsWith("critiques aux boss.", LM.instance.getText(LM.TEXTKEY.artifact_detail_wizardsGuntlet, LM.LANGUAGE.French));
 	}
@@ -175,7 +175,7 @@ public class BootTests
 		}
 	}
 
-	// ================ job 21: saving
+	// ================ saving
 
 	[Fact]
 	public void progressSurvivesARestart ()
@@ -192,7 +192,7 @@ public class BootTests
 		Assert.Equal(2, p.GM.itemLevels[0]);
 		Assert.Equal(gold, p.GM.gold);
 		Assert.Equal(1007, p.player.dia);
-		// the saved times read back under a device culture with other separators (issue 17)
+		// the saved times read back under a device culture with other separators
 		var heartTime = p.player.lastHeartChargeTime;
 		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("ar-SA");
 		p.player.loadPlayerStat();
@@ -239,7 +239,7 @@ public class BootTests
 		Assert.Equal((9, 1), (PlayerPrefs.GetInt("saveVersion"), PlayerPrefs.GetInt("lv_damage_0")));
 	}
 
-	// ================ job 22: analytics, debug line, date check
+	// ================ analytics, debug line, date check
 
 	[Fact]
 	public void eachShareAnswerIsReported ()
