@@ -24,7 +24,7 @@ namespace UnityEngine
         /// <summary>Empties the scene; clears coroutines, time, input and all that was recorded.</summary>
         public static void reset()
         {
-            foreach (var g in Life.all()) { g.live = g.scene = false; g.dead = true; }
+            foreach (var g in Life.all()) { g.live = g.scene = false; g.released = true; }
             Life.roots.Clear(); Life.prefabs.Clear(); Life.running.Clear();
             Life.loaded = Life.inFrame = Life.inEof = false;
             Time.reset(); Input.reset(); Camera.reset();

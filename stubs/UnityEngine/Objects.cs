@@ -28,7 +28,7 @@ namespace UnityEngine
         }
 
         // As in the engine, an object of an emptied scene, or a destroyed asset, compares equal to null.
-        bool released;
+        internal bool released;   // destroyed, or its scene was emptied
         internal virtual bool destroyed => released;
         public static void Destroy(Object obj) => obj.released = true;   // the game destroys only textures
         public static bool operator ==(Object a, Object b) { bool an = a is null || a.destroyed, bn = b is null || b.destroyed; return an || bn ? an && bn : ReferenceEquals(a, b); }
@@ -44,8 +44,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool self = true, live, scene;   // live: active in the loaded scene; scene: a scene root
-        internal bool dead;   // its scene was emptied
-        internal override bool destroyed => dead;
 
         public Transform transform { get; }
         public bool activeSelf => self;
@@ -114,7 +112,7 @@ namespace UnityEngine
         internal GameObject go;
         internal bool awoken, enabledCalled, started;
 
-        internal override bool destroyed => go is not null && go.dead;
+        internal override bool destroyed => go is not null && go.released;
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
